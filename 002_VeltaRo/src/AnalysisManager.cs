@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using USBSpect;
+using VeltaRo.Controls;
 using System.Diagnostics;
 using System.Linq;
 

@@ -4,6 +4,7 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using USBSpect;
+using VeltaRo.Controls;
 
 using VeltaRo.Properties;
 

@@ -68,6 +68,7 @@ namespace Tests.AutoUpdate
             Publish(Update("0.9.0.0", 1) + Update("1.1.0.0", 1) + Update("1.2.0.0", 1) + Update("2.0.0.0", 2));
             UpdateErrorCode code;
             var result = CheckForUpdate(1, out code);
+            Assert.True(result != null, code.ToString());
             Assert.Equal("1.2.0.0", result.Item1.UpdateVersion.ToString());
             Assert.False(result.Item2);
             Assert.Equal(4, m_mgr.Updates.Count);

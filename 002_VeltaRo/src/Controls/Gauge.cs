@@ -515,7 +515,7 @@ namespace VeltaRo.Controls
                 StringFormat format = new StringFormat();
                 format.Alignment = StringAlignment.Center;
 
-                graphics.DrawStringWithShadow (this._centreText, _centreTextFont, new SolidBrush(_centreTextColor), smallRectangle, format, shadowBrush, shadowOffset);
+                graphics.DrawStringWithShadow (this._centreText, _centreTextFont, new SolidBrush(_centreTextColor), smallRectangle, format, shadowBrush, shadowOffset, true);
             }
 
 
@@ -532,7 +532,7 @@ namespace VeltaRo.Controls
 				format.LineAlignment = StringAlignment.Far;
 
 				PointF position = new PointF (0, 30);
-				graphics.DrawStringWithShadow (text, font, brush, position, format, shadowBrush, shadowOffset);
+				graphics.DrawStringWithShadow (text, font, brush, position, format, shadowBrush, shadowOffset, true);
 			}
 
 			// This clears the pivot translation so later painting on this Graphics starts from the

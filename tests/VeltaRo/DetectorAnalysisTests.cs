@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.Linq;
+using VeltaRo;
+using Xunit;
+
+namespace Tests.VeltaRo
+{
+    public class DetectorAnalysisTests
+    {
+        [Fact]
+        public void SimulatedDetectorIsAttachedConfiguredAndAccumulates()
+        {
+            using (var scan = new SimulatedScan(1.0, 0.0))
+            {
+                Assert.NotNull(scan.Detector);
+                Assert.Equal("Port #" + (scan.Settings.LastUsedPortNumber - 1), scan.Detector.DeviceInfo.PortName);
+                // The GR1's default LLD 4 went to the device as report 1, value 4 << 4, big-endian.
+                Assert.Contains(scan.Detector.DeviceInfo.ControlReports, r => r.SequenceEqual(new byte[] { 1, 0, 0x40 }));
+                Assert.True(scan.DetectorManager.IsAcquisitionActive);
+
+                Assert.True(scan.RunUntil(() => scan.Detector.CountRate > 0));
+                long first = scan.Detector.Spectrum.eventCounts.Sum();
+                Assert.True(scan.RunUntil(() => scan.Detector.Spectrum.eventCounts.Sum() > first));
+                // About 2700 channels at 1 count per second each.
+                Assert.InRange(scan.Detector.CountRate, 1000, 5000);
+                Assert.Equal(0, scan.Detector.Spectrum.eventCounts.Take(400).Sum());
+            }
+        }
+
+        [Fact]
+        public void DeviceLeavingDetachesItsDetector()
+        {
+            using (var scan = new SimulatedScan(1.0, 0.0))
+            {
+                Environment.SetEnvironmentVariable("USBSPECT_SPECTRUM", null);
+                scan.DetectorManager.Update(true);
+                Assert.Empty(scan.DetectorManager.AttachedDetectors);
+                Assert.False(scan.DetectorManager.IsAcquisitionActive);
+            }
+        }
+
+        [Fact]
+        public void ScanOfContinuumCompletesWithDoseRatesAndNoCaesium()
+        {
+            using (var scan = new SimulatedScan(5.0, 0.0))
+            {
+                PelbeTixAnalysis result = scan.Scan();
+                Assert.NotNull(result);
+                Assert.False(scan.AnalysisManager.RadBarAlgorithmEnabled);
+                Assert.True(result.RadBarAnalysis.TotalDoseRate > 0);
+                Assert.True(result.RadBarAnalysis.DoseRates.Skip(5).Take(90).All(d => d > 0));
+                Assert.True(result.RadBarAnalysis.Errors.Skip(20).Take(75).All(e => e < 100));
+                Assert.False(result.Cs137Detected);
+                Assert.False(result.Cs137Warning);
+            }
+        }
+
+        [Fact]
+        public void ScanWithCaesiumPeakDetectsIt()
+        {
+            using (var scan = new SimulatedScan(5.0, 3000.0))
+            {
+                PelbeTixAnalysis result = scan.Scan();
+                Assert.NotNull(result);
+                Assert.True(result.Cs137Detected);
+                Assert.True(result.Cs137NetFluence > 0);
+            }
+        }
+
+        [Fact]
+        public void ExportedCsvImportsWithTheSameValues()
+        {
+            using (var scan = new SimulatedScan(5.0, 3000.0))
+            {
+                PelbeTixAnalysis result = scan.Scan();
+                string path = Path.GetTempFileName();
+                try
+                {
+                    Assert.True(scan.AnalysisManager.ExportAsCsv(result, path));
+                    PelbeTixAnalysis read = scan.AnalysisManager.ImportFromCsv(path);
+                    Assert.NotNull(read);
+                    // Doubles are written with 15 significant digits.
+                    AssertClose(new[] { result.RadBarAnalysis.TotalDoseRate, result.Cs137NetFluence, result.RadBarAnalysis.Params.CFactor },
+                        new[] { read.RadBarAnalysis.TotalDoseRate, read.Cs137NetFluence, read.RadBarAnalysis.Params.CFactor });
+                    Assert.Equal(result.RadBarAnalysis.Counts, read.RadBarAnalysis.Counts);
+                    AssertClose(result.RadBarAnalysis.DoseRates, read.RadBarAnalysis.DoseRates);
+                    AssertClose(result.RadBarAnalysis.Errors, read.RadBarAnalysis.Errors);
+                    Assert.Equal(result.RadBarAnalysis.Params.TDRErrorThreshold, read.RadBarAnalysis.Params.TDRErrorThreshold);
+                    Assert.Equal(result.Cs137Detected, read.Cs137Detected);
+
+                    // Without the optional "Cs-137 On" lines the arrays still follow.
+                    File.WriteAllLines(path, File.ReadAllLines(path).Where(l => !l.StartsWith("Cs-137 On")));
+                    AssertClose(result.RadBarAnalysis.Fluence, scan.AnalysisManager.ImportFromCsv(path).RadBarAnalysis.Fluence);
+
+                    // A missing array line fails the import.
+                    File.WriteAllLines(path, File.ReadAllLines(path).Where(l => !l.StartsWith("Dose rates")));
+                    Assert.Null(scan.AnalysisManager.ImportFromCsv(path));
+                }
+                finally
+                {
+                    File.Delete(path);
+                }
+            }
+        }
+    
+        private static void AssertClose(double[] expected, double[] actual)
+        {
+            Assert.Equal(expected.Length, actual.Length);
+            for (int i = 0; i < expected.Length; i++)
+                Assert.True(Math.Abs(expected[i] - actual[i]) <= 1e-13 * Math.Abs(expected[i]), string.Format("[{0}] {1} != {2}", i, expected[i], actual[i]));
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using VeltaRo;
+using Xunit;
+
+namespace Tests.VeltaRo
+{
+    public class PersistenceTests
+    {
+        [Fact]
+        public void SettingsAndHistorySaveAndLoad()
+        {
+            AppSettings settings = AppSettings.Load();
+            settings.DetectorIntegrationTime = 300;
+            settings.LastUsedPortNumber = 42;
+            settings.Save();
+            Assert.Equal(42, AppSettings.Load().LastUsedPortNumber);
+
+            AnalysisHistory history = new AnalysisHistory();
+            history.History.Add(new PelbeTixAnalysis
+            {
+                Notes = "saved note",
+                Cs137Detected = true,
+                RadBarAnalysis = new RadBarAnalysis { TotalDoseRate = 0.25, StartTime = new DateTime(2026, 12, 1, 10, 30, 0) }
+            });
+            history.Save();
+            PelbeTixAnalysis loaded = AnalysisHistory.Load().History[0];
+            Assert.Equal("saved note", loaded.Notes);
+            Assert.True(loaded.Cs137Detected);
+            Assert.Equal(0.25, loaded.RadBarAnalysis.TotalDoseRate);
+            Assert.Equal(new DateTime(2026, 12, 1, 10, 30, 0), loaded.RadBarAnalysis.StartTime);
+        }
+    }
+}
