@@ -41,7 +41,7 @@ namespace VeltaRo.Controls
         {
             // The renderer throws when it is attached to any other ToolStrip type. It reads these
             // properties on every paint, so each setter only needs to invalidate.
-            Renderer = new ToolStripAppRenderer();
+            Renderer = new ToolStripAppRenderer(this);
         }
 
 #endregion

@@ -25,6 +25,15 @@ namespace VeltaRo.Controls
         // ==================================================
 
         /// <summary>
+        /// A renderer for the given toolstrip. Mono's ToolStrip does not call Initialize when its
+        /// renderer is set, so the toolstrip hands itself over here.
+        /// </summary>
+        internal ToolStripAppRenderer(ToolStripApp toolStrip)
+        {
+            Initialize(toolStrip);
+        }
+
+        /// <summary>
         /// Initializes the renderer with the toolstrip we're rendering for. Will check
         /// that the toolstrip is of the correct type.
         /// </summary>
