@@ -1293,7 +1293,7 @@ namespace VeltaRo
         {
             switch (errorCode)
             {
-                case AutoUpdate.UpdateErrorCode.NoError:
+                case AutoUpdate.UpdateErrorCode.Success:
                     if (MessageBox.Show("An update is ready to install. Would you like to install it now?", "Update Ready", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         if (m_autoUpdateMgr.InstallLocalUpdateFile() == true)
@@ -1316,13 +1316,13 @@ namespace VeltaRo
 
                     break;
 
-                case AutoUpdate.UpdateErrorCode.UnableToDownload:
+                case AutoUpdate.UpdateErrorCode.ConnectionError:
                     MessageBox.Show("Unable to download update. Please try again later", "Update Failed", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     m_autoUpdateStatus = AutoUpdateStatus.Idle;
                     break;
 
 
-                case AutoUpdate.UpdateErrorCode.FileCorrupt:
+                case AutoUpdate.UpdateErrorCode.DataCorrupt:
                     // Retry downloads the same update again. The status stays DownloadingUpdate,
                     // so the progress bar is kept.
                     if (MessageBox.Show("Update Failed - File corrupt", "Update Failed", MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning) == DialogResult.Retry)

@@ -20,7 +20,7 @@ namespace Tests.VeltaRo
             {
                 Notes = "saved note",
                 Cs137Detected = true,
-                RadBarAnalysis = new RadBarAnalysis { TotalDoseRate = 0.25, StartTime = new DateTime(2026, 12, 1, 10, 30, 0) }
+                RadBarAnalysis = new RadBarAnalysis { Params = new RadBarAlgorithmParams(), TotalDoseRate = 0.25, StartTime = new DateTime(2026, 12, 1, 10, 30, 0) }
             });
             history.Save();
             PelbeTixAnalysis loaded = AnalysisHistory.Load().History[0];
