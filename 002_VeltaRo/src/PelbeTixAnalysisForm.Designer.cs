@@ -67,14 +67,14 @@ namespace VeltaRo
             this.textBoxNotes.Multiline = true;
             this.textBoxNotes.Name = "textBoxNotes";
             this.textBoxNotes.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.textBoxNotes.Size = new System.Drawing.Size(320, 120);
+            this.textBoxNotes.Size = new System.Drawing.Size(320, 180);
             this.textBoxNotes.TabIndex = 3;
             // 
             // targetTypeSelector
             // 
-            this.targetTypeSelector.Location = new System.Drawing.Point(20, 280);
+            this.targetTypeSelector.Location = new System.Drawing.Point(148, 340);
             this.targetTypeSelector.Name = "targetTypeSelector";
-            this.targetTypeSelector.Size = new System.Drawing.Size(320, 90);
+            this.targetTypeSelector.Size = new System.Drawing.Size(404, 180);
             this.targetTypeSelector.TabIndex = 4;
             // 
             // mapLocater
@@ -82,7 +82,7 @@ namespace VeltaRo
             this.mapLocater.Editable = true;
             this.mapLocater.Location = new System.Drawing.Point(360, 128);
             this.mapLocater.Name = "mapLocater";
-            this.mapLocater.Size = new System.Drawing.Size(320, 242);
+            this.mapLocater.Size = new System.Drawing.Size(320, 202);
             this.mapLocater.TabIndex = 5;
             // 
             // buttonOK
@@ -94,7 +94,7 @@ namespace VeltaRo
             this.buttonOK.Font = new System.Drawing.Font("Arial", 24F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.buttonOK.ForeColor = System.Drawing.Color.White;
             this.buttonOK.IsDefault = true;
-            this.buttonOK.Location = new System.Drawing.Point(130, 384);
+            this.buttonOK.Location = new System.Drawing.Point(130, 532);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new System.Drawing.Size(211, 49);
             this.buttonOK.TabIndex = 6;
@@ -110,7 +110,7 @@ namespace VeltaRo
             this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.buttonCancel.Font = new System.Drawing.Font("Arial", 24F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.buttonCancel.ForeColor = System.Drawing.Color.White;
-            this.buttonCancel.Location = new System.Drawing.Point(360, 384);
+            this.buttonCancel.Location = new System.Drawing.Point(360, 532);
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.Size = new System.Drawing.Size(211, 49);
             this.buttonCancel.TabIndex = 7;
@@ -122,7 +122,7 @@ namespace VeltaRo
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(700, 500);
+            this.ClientSize = new System.Drawing.Size(700, 650);
             this.FormTitle = "Scan details";
             this.Name = "PelbeTixAnalysisForm";
             this.panelBody.ResumeLayout(false);

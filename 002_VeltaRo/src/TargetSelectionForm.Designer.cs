@@ -32,9 +32,9 @@ namespace VeltaRo
             // 
             // targetTypeSelector
             // 
-            this.targetTypeSelector.Location = new System.Drawing.Point(20, 52);
+            this.targetTypeSelector.Location = new System.Drawing.Point(68, 52);
             this.targetTypeSelector.Name = "targetTypeSelector";
-            this.targetTypeSelector.Size = new System.Drawing.Size(500, 110);
+            this.targetTypeSelector.Size = new System.Drawing.Size(404, 180);
             this.targetTypeSelector.TabIndex = 1;
             // 
             // buttonOK
@@ -46,7 +46,7 @@ namespace VeltaRo
             this.buttonOK.Font = new System.Drawing.Font("Arial", 24F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.buttonOK.ForeColor = System.Drawing.Color.White;
             this.buttonOK.IsDefault = true;
-            this.buttonOK.Location = new System.Drawing.Point(164, 178);
+            this.buttonOK.Location = new System.Drawing.Point(164, 244);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new System.Drawing.Size(211, 49);
             this.buttonOK.TabIndex = 2;
@@ -58,7 +58,7 @@ namespace VeltaRo
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(540, 300);
+            this.ClientSize = new System.Drawing.Size(540, 360);
             this.FormTitle = "Start scan";
             this.Name = "TargetSelectionForm";
             this.panelBody.ResumeLayout(false);

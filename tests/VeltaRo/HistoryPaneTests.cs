@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Calendar;
 using VeltaRo;
@@ -29,33 +28,6 @@ namespace Tests.VeltaRo
             };
         }
 
-        private static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in All(child))
-                    yield return grandChild;
-            }
-        }
-
-        private static void Raise(Control control, string method, EventArgs args)
-        {
-            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { args });
-        }
-
-        /// <summary>Mouse position over the item, found as a user would look for it.</summary>
-        private static Point Locate(Calendar calendar, CalendarItem item)
-        {
-            for (int y = 0; y < calendar.ClientSize.Height; y += 4)
-            {
-                Point p = new Point(calendar.ClientSize.Width / 2, y);
-                if (calendar.ItemAt(p) == item)
-                    return p;
-            }
-            throw new Exception("item not shown");
-        }
-
         [Fact]
         public void DayShowsItsScanWhichOpensForEditAndIsNotDeletedByTheCalendar()
         {
@@ -77,8 +49,8 @@ namespace Tests.VeltaRo
                 form.Show();
                 Application.DoEvents();
 
-                MonthView month = All(pane).OfType<MonthView>().Single();
-                Calendar calendar = All(pane).OfType<Calendar>().Single();
+                MonthView month = Ui.All(pane).OfType<MonthView>().Single();
+                Calendar calendar = Ui.All(pane).OfType<Calendar>().Single();
                 month.SelectDate(new DateTime(2026, 12, 9));
                 Application.DoEvents();
                 CalendarItem item = calendar.Items.Single();
@@ -86,17 +58,17 @@ namespace Tests.VeltaRo
                 Assert.Equal("0.48µSv/h", item.Text);
 
                 // Click selects it, which enables Details; Details and a double-click ask to edit it.
-                Point at = Locate(calendar, item);
-                Raise(calendar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
-                ToolStripButton details = All(pane).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>())
+                Point at = Ui.Locate(calendar, item);
+                Ui.Raise(calendar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
+                ToolStripButton details = Ui.All(pane).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>())
                     .Single(b => b.Name == "toolStripButtonEdit");
                 Assert.True(details.Enabled);
                 details.PerformClick();
-                Raise(calendar, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, at.X, at.Y, 0));
+                Ui.Raise(calendar, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, at.X, at.Y, 0));
                 Assert.Equal(new[] { later, later }, requests);
 
                 // The calendar's own Delete key is refused, so the scan stays in the history.
-                Raise(calendar, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Ui.Raise(calendar, "OnKeyDown", new KeyEventArgs(Keys.Delete));
                 Assert.Same(item, calendar.Items.Single());
                 Assert.Equal(2, history.History.Count);
 

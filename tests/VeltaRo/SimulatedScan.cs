@@ -27,16 +27,7 @@ namespace Tests.VeltaRo
         /// </summary>
         public SimulatedScan(double continuumRate, double peakRate)
         {
-            // The simulated GR1: 4096 channels, channel 370 = 0 keV, channel 1050 = 662 keV.
-            double keVPerChannel = 662.0 / 680.0, sigma = 20.0;
-            File.WriteAllLines(_spectrumPath, Enumerable.Range(0, 4096).Select(ch =>
-            {
-                double e = (ch - 370) * keVPerChannel;
-                double rate = e > 40 ? continuumRate : 0.0;
-                rate += peakRate * keVPerChannel / (sigma * Math.Sqrt(2 * Math.PI)) * Math.Exp(-0.5 * Math.Pow((e - 661.7) / sigma, 2));
-                return rate.ToString(CultureInfo.InvariantCulture);
-            }));
-            Environment.SetEnvironmentVariable("USBSPECT_SPECTRUM", _spectrumPath);
+            WriteSpectrum(_spectrumPath, continuumRate, peakRate);
 
             DetectorManager = new DetectorManager(Settings);
             AnalysisManager = new AnalysisManager(Settings, History);
@@ -53,6 +44,23 @@ namespace Tests.VeltaRo
                     AnalysisManager.UpdateAnalysis();
             };
             DetectorManager.Update(true);
+        }
+
+        /// <summary>
+        /// Writes the simulated detector's spectrum file and points USBSPECT_SPECTRUM at it.
+        /// </summary>
+        public static void WriteSpectrum(string path, double continuumRate, double peakRate)
+        {
+            // The simulated GR1: 4096 channels, channel 370 = 0 keV, channel 1050 = 662 keV.
+            double keVPerChannel = 662.0 / 680.0, sigma = 20.0;
+            File.WriteAllLines(path, Enumerable.Range(0, 4096).Select(ch =>
+            {
+                double e = (ch - 370) * keVPerChannel;
+                double rate = e > 40 ? continuumRate : 0.0;
+                rate += peakRate * keVPerChannel / (sigma * Math.Sqrt(2 * Math.PI)) * Math.Exp(-0.5 * Math.Pow((e - 661.7) / sigma, 2));
+                return rate.ToString(CultureInfo.InvariantCulture);
+            }));
+            Environment.SetEnvironmentVariable("USBSPECT_SPECTRUM", path);
         }
 
         /// <summary>Runs the manager's update loop, as MainForm's timer does, until done or timeout.</summary>
