@@ -4,6 +4,8 @@ using System.Text;
 using System.Threading;
 using AutoUpdate;
 using ICSharpCode.SharpZipLib.Zip;
+using System.Windows.Forms;
+using Tests.VeltaRo;
 using Xunit;
 
 namespace Tests.AutoUpdate
@@ -17,6 +19,9 @@ namespace Tests.AutoUpdate
 
         public AutoUpdateManagerTests()
         {
+            // As in the program, the manager's events and its settings writes run on this thread's
+            // message loop, which the waits below pump.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             m_dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Bellevex", m_app);
             Directory.CreateDirectory(m_dir);
             File.WriteAllText(Path.Combine(m_dir, "UpdateSettings.xml"),
@@ -57,7 +62,7 @@ namespace Tests.AutoUpdate
             m_mgr.OnUpdateAvailable += (d, n) => { found = d; newLicence = n; done.Set(); };
             m_mgr.OnNoUpdate += c => { code = c; done.Set(); };
             Assert.True(m_mgr.CheckForUpdate(licence, true));
-            Assert.True(done.WaitOne(20000));
+            Assert.True(Ui.WaitFor(() => done.WaitOne(0)));
             noUpdate = code;
             return found == null ? null : Tuple.Create(found, newLicence);
         }
@@ -68,7 +73,6 @@ namespace Tests.AutoUpdate
             Publish(Update("0.9.0.0", 1) + Update("1.1.0.0", 1) + Update("1.2.0.0", 1) + Update("2.0.0.0", 2));
             UpdateErrorCode code;
             var result = CheckForUpdate(1, out code);
-            Assert.True(result != null, code.ToString());
             Assert.Equal("1.2.0.0", result.Item1.UpdateVersion.ToString());
             Assert.False(result.Item2);
             Assert.Equal(4, m_mgr.Updates.Count);
@@ -114,7 +118,7 @@ namespace Tests.AutoUpdate
             string file = null;
             m_mgr.OnFileDownloaded += (c, p) => { code = c; file = p; done.Set(); };
             Assert.True(m_mgr.DownloadUpdate(desc));
-            Assert.True(done.WaitOne(20000));
+            Assert.True(Ui.WaitFor(() => done.WaitOne(0)));
             path = file;
             return code;
         }

@@ -14,7 +14,8 @@ namespace Tests.VeltaRo
             using (var scan = new SimulatedScan(1.0, 0.0))
             {
                 Assert.NotNull(scan.Detector);
-                Assert.Equal("Port #" + (scan.Settings.LastUsedPortNumber - 1), scan.Detector.DeviceInfo.PortName);
+                Assert.Equal(scan.Settings.Ports.Single(p => p.InstanceId == scan.Detector.DeviceInfo.Detector.InstanceId).PortName,
+                    scan.Detector.DeviceInfo.PortName);
                 // The GR1's default LLD 4 went to the device as report 1, value 4 << 4, big-endian.
                 Assert.Contains(scan.Detector.DeviceInfo.ControlReports, r => r.SequenceEqual(new byte[] { 1, 0, 0x40 }));
                 Assert.True(scan.DetectorManager.IsAcquisitionActive);
