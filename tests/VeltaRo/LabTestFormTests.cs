@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using VeltaRo;
+using Xunit;
+
+namespace Tests.VeltaRo
+{
+    public class LabTestFormTests
+    {
+        /// <summary>The lab form on the scan's analysis, joined as MainForm joins it.</summary>
+        private static LabTestForm Open(SimulatedScan scan)
+        {
+            LabTestForm form = new LabTestForm { AnalysisManager = scan.AnalysisManager, Detector = scan.Detector };
+            form.AnalysisParameterChanged += (s, e) => form.UpdateAnalysisParams();
+            form.DisplayAnalysisParams();
+            form.Show();
+            return form;
+        }
+
+        private static T Find<T>(Form form, string name) where T : Control
+        {
+            return Ui.All(form).OfType<T>().Single(c => c.Name == name);
+        }
+
+        [Fact]
+        public void AppliedParametersReachTheAlgorithmAndOnlyAChangeRestartsIt()
+        {
+            using (var scan = new SimulatedScan(5.0, 0.0))
+            using (LabTestForm form = Open(scan))
+            {
+                AnalysisManager manager = scan.AnalysisManager;
+                int a = manager.AlgorithmParams.A;
+                Assert.Equal("175", Find<TextBox>(form, "textBoxN").Text);
+                manager.RadBarAlgorithmEnabled = true;
+
+                Find<Button>(form, "buttonApply").PerformClick();
+                Assert.True(manager.RadBarAlgorithmEnabled);
+
+                Find<TextBox>(form, "textBoxN").Text = "200";
+                Find<TextBox>(form, "textBoxA").Text = "many";
+                Find<TextBox>(form, "textBoxEnergyOffset").Text = "5";
+                Find<Button>(form, "buttonApply").PerformClick();
+                Assert.Equal(200, manager.AlgorithmParams.N);
+                Assert.Equal(200, manager.RadBarAlgorithm.Params.N);
+                Assert.Equal(a, manager.AlgorithmParams.A);
+                Assert.Equal(a.ToString(), Find<TextBox>(form, "textBoxA").Text);
+                Assert.Equal(5.0, manager.EnergyOffset);
+                Assert.False(manager.RadBarAlgorithmEnabled);
+            }
+        }
+
+        [Fact]
+        public void AutoRestartExportsEachCompletedScanAndStartsTheNext()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (var scan = new SimulatedScan(5.0, 0.0))
+                using (LabTestForm form = Open(scan))
+                {
+                    Find<CheckBox>(form, "checkBoxAutoRestart").Checked = true;
+                    Find<TextBox>(form, "textBoxExportDirectory").Text = dir;
+                    Find<Button>(form, "buttonApply").PerformClick();
+
+                    scan.AnalysisManager.RadBarAlgorithmEnabled = true;
+                    Assert.True(scan.RunUntil(() => Directory.GetFiles(dir, "Analysis *.csv").Any()));
+                    Assert.True(scan.AnalysisManager.RadBarAlgorithmEnabled);
+                    PelbeTixAnalysis exported = scan.AnalysisManager.ImportFromCsv(Directory.GetFiles(dir).Single());
+                    Assert.True(exported.RadBarAnalysis.TotalDoseRate > 0);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
