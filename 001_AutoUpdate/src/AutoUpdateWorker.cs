@@ -163,6 +163,7 @@ namespace AutoUpdate
 
                     fs.Close();
                 }
+                input.Close();
 
                 this.WorkerReportsProgress = false;
 
@@ -234,8 +235,9 @@ namespace AutoUpdate
                 Stream stream = response.GetResponseStream();
 
                 // Read the content.
-                StreamReader reader = new StreamReader(stream);
-                return reader.ReadToEnd();
+                // Closing the reader closes the response, which frees its connection for the next request.
+                using (StreamReader reader = new StreamReader(stream))
+                    return reader.ReadToEnd();
             }
             catch
             {

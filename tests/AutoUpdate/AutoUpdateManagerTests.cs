@@ -131,6 +131,9 @@ namespace Tests.AutoUpdate
             string path;
             Assert.Equal(UpdateErrorCode.Success, Download(Update("1.1.0.0", 1, zip), out path));
             Assert.Equal(zip, File.ReadAllBytes(path));
+            // The connections of the check and the download are free again for the next check.
+            UpdateErrorCode code;
+            Assert.NotNull(CheckForUpdate(1, out code));
 
             Assert.True(m_mgr.CheckForLocalUpdateFile());
             m_mgr.InstallLocalUpdateFile();
