@@ -50,6 +50,9 @@ namespace AutoUpdate
 
         private UpdateErrorCode CheckForUpdates()
         {
+            // An update found by an earlier check must not count as found by this one.
+            this.UpdateDetails = null;
+
             String checkUrl = Path.Combine(Settings.UpdateUrl, "AutoUpdate.xml");
 
             String fileData = ReadRemoteFile(checkUrl);

@@ -15,7 +15,7 @@ namespace Tests.AutoUpdate
         private readonly UpdateServer m_server = new UpdateServer();
         private readonly string m_app = "UpdateTest" + Guid.NewGuid().ToString("N");
         private readonly string m_dir;
-        private AutoUpdateManager m_mgr = new AutoUpdateManager();
+        private readonly AutoUpdateManager m_mgr = new AutoUpdateManager();
 
         public AutoUpdateManagerTests()
         {
@@ -77,8 +77,6 @@ namespace Tests.AutoUpdate
             Assert.False(result.Item2);
             Assert.Equal(4, m_mgr.Updates.Count);
 
-            m_mgr = new AutoUpdateManager();
-            m_mgr.Init(m_app, new VersionNumber("1.0.0.0"));
             Publish(Update("2.0.0.0", 2));
             result = CheckForUpdate(1, out code);
             Assert.Equal("2.0.0.0", result.Item1.UpdateVersion.ToString());
