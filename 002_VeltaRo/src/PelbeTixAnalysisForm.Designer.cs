@@ -72,9 +72,9 @@ namespace VeltaRo
             // 
             // targetTypeSelector
             // 
-            this.targetTypeSelector.Location = new System.Drawing.Point(148, 340);
+            this.targetTypeSelector.Location = new System.Drawing.Point(90, 340);
             this.targetTypeSelector.Name = "targetTypeSelector";
-            this.targetTypeSelector.Size = new System.Drawing.Size(404, 180);
+            this.targetTypeSelector.Size = new System.Drawing.Size(520, 180);
             this.targetTypeSelector.TabIndex = 4;
             // 
             // mapLocater

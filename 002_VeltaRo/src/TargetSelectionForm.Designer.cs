@@ -25,16 +25,16 @@ namespace VeltaRo
             this.labelPrompt.Font = new System.Drawing.Font("Arial", 18F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.labelPrompt.Location = new System.Drawing.Point(20, 16);
             this.labelPrompt.Name = "labelPrompt";
-            this.labelPrompt.Size = new System.Drawing.Size(500, 28);
+            this.labelPrompt.Size = new System.Drawing.Size(520, 28);
             this.labelPrompt.TabIndex = 0;
             this.labelPrompt.Text = "What are you scanning?";
             this.labelPrompt.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // targetTypeSelector
             // 
-            this.targetTypeSelector.Location = new System.Drawing.Point(68, 52);
+            this.targetTypeSelector.Location = new System.Drawing.Point(20, 52);
             this.targetTypeSelector.Name = "targetTypeSelector";
-            this.targetTypeSelector.Size = new System.Drawing.Size(404, 180);
+            this.targetTypeSelector.Size = new System.Drawing.Size(520, 180);
             this.targetTypeSelector.TabIndex = 1;
             // 
             // buttonOK
@@ -46,7 +46,7 @@ namespace VeltaRo
             this.buttonOK.Font = new System.Drawing.Font("Arial", 24F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.buttonOK.ForeColor = System.Drawing.Color.White;
             this.buttonOK.IsDefault = true;
-            this.buttonOK.Location = new System.Drawing.Point(164, 244);
+            this.buttonOK.Location = new System.Drawing.Point(174, 244);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new System.Drawing.Size(211, 49);
             this.buttonOK.TabIndex = 2;
@@ -58,7 +58,7 @@ namespace VeltaRo
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(540, 360);
+            this.ClientSize = new System.Drawing.Size(560, 360);
             this.FormTitle = "Start scan";
             this.Name = "TargetSelectionForm";
             this.panelBody.ResumeLayout(false);

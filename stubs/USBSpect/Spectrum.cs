@@ -30,7 +30,8 @@ namespace USBSpect
         public bool saved;
 
         private DateTime _dateTime;
-        private List<long> _counts;
+        private readonly List<long> _counts = new List<long>();
+        private bool _countsDirty = true;
         private double _countsOffset, _countsInterval;
         private int _countsIntervalCount;
 
@@ -51,7 +52,7 @@ namespace USBSpect
 
         public void SetDirty()
         {
-            _counts = null;
+            _countsDirty = true;
         }
 
         public void DataHasChanged()
@@ -70,7 +71,8 @@ namespace USBSpect
         /// <summary>
         /// The spectrum as analysed: while transforming, the raw counts summed into the energy bins of
         /// Transformation (each channel goes to the bin holding its calibrated energy); otherwise the
-        /// raw counts.
+        /// raw counts. The list is refilled in place, so a holder of it (a plot's trace) sees each
+        /// update.
         /// </summary>
         public IList<long> counts
         {
@@ -79,19 +81,20 @@ namespace USBSpect
                 TransformConfig t = Transformation;
                 if (!IsTransforming || t == null || energyCalib == null)
                     return eventCounts;
-                if (_counts == null || _countsOffset != t.Offset || _countsInterval != t.Interval || _countsIntervalCount != t.IntervalCount)
+                if (_countsDirty || _countsOffset != t.Offset || _countsInterval != t.Interval || _countsIntervalCount != t.IntervalCount)
                 {
-                    List<long> bins = new List<long>(new long[t.IntervalCount]);
+                    _counts.Clear();
+                    _counts.AddRange(new long[t.IntervalCount]);
                     for (int ch = 0; ch < spectrumSize; ch++)
                     {
                         double bin = Math.Floor((energyCalib.ChannelToEnergy(ch) - t.Offset) / t.Interval);
                         if (bin >= 0 && bin < t.IntervalCount)
-                            bins[(int)bin] += eventCounts[ch];
+                            _counts[(int)bin] += eventCounts[ch];
                     }
                     _countsOffset = t.Offset;
                     _countsInterval = t.Interval;
                     _countsIntervalCount = t.IntervalCount;
-                    _counts = bins;
+                    _countsDirty = false;
                 }
                 return _counts;
             }
