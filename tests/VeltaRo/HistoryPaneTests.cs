@@ -12,7 +12,8 @@ namespace Tests.VeltaRo
 {
     public class HistoryPaneTests
     {
-        private static PelbeTixAnalysis Scan(DateTime start, double doseRate)
+        /// <summary>A completed scan, as the history holds it.</summary>
+        internal static PelbeTixAnalysis Scan(DateTime start, double doseRate)
         {
             return new PelbeTixAnalysis
             {

@@ -47,19 +47,9 @@ namespace Tests.VeltaRo
         {
             DateTime start = new DateTime(2026, 11, 20, 9, 0, 0);
             AnalysisHistory history = new AnalysisHistory();
-            history.History.Add(new PelbeTixAnalysis
-            {
-                RadBarAnalysis = new RadBarAnalysis
-                {
-                    Params = new RadBarAlgorithmParams(),
-                    StartTime = start,
-                    TotalDoseRate = 0.2,
-                    DoseRates = new double[101],
-                    Errors = Enumerable.Repeat(100.0, 101).ToArray()
-                },
-                Params = new PelbeTixAnalysisParams(),
-                Notes = "before"
-            });
+            PelbeTixAnalysis scan = HistoryPaneTests.Scan(start, 0.2);
+            scan.Notes = "before";
+            history.History.Add(scan);
             history.Save();
 
             using (MainForm form = new MainForm())
