@@ -1,8 +1,8 @@
 /*
  * Stand-in for the System.Windows.Forms.Calendar library (not available from any registry):
  * a day calendar showing the days of its view range in half-hour rows, with its items drawn at
- * their start times, selectable by click (Ctrl+click adds), opened by double-click and deleted
- * with the Delete key.
+ * their start times (items whose times overlap side by side), selectable by click (Ctrl+click
+ * adds), opened by double-click and deleted with the Delete key.
  */
 using System.Collections.Generic;
 using System.Drawing;
@@ -136,8 +136,49 @@ namespace System.Windows.Forms.Calendar
                 return Rectangle.Empty;
             Rectangle dayBounds = GetDayBounds(day);
             double units = item.StartDate.TimeOfDay.TotalMinutes / 30.0 - _firstTimeUnit;
-            int height = Math.Max(1, (int)Math.Round((item.EndDate - item.StartDate).TotalMinutes / 30.0)) * TimeUnitHeight;
-            return new Rectangle(dayBounds.X + 2, HeaderHeight + (int)(units * TimeUnitHeight), dayBounds.Width - 4, height - 1);
+            int height = DrawnUnits(item) * TimeUnitHeight;
+            int column, columns;
+            GetColumn(item, out column, out columns);
+            int width = (dayBounds.Width - 4) / columns;
+            return new Rectangle(dayBounds.X + 2 + column * width, HeaderHeight + (int)(units * TimeUnitHeight), width - 1, height - 1);
+        }
+
+        /// <summary>Half-hour rows the item covers: at least one.</summary>
+        private static int DrawnUnits(CalendarItem item)
+        {
+            return Math.Max(1, (int)Math.Round((item.EndDate - item.StartDate).TotalMinutes / 30.0));
+        }
+
+        /// <summary>
+        /// Items of a day whose drawn times overlap share the day's width side by side: each takes
+        /// the first column that is free at its start, among as many columns as its group needs.
+        /// </summary>
+        private void GetColumn(CalendarItem item, out int column, out int columns)
+        {
+            var columnEnds = new List<DateTime>();
+            column = 0;
+            bool found = false;
+            foreach (CalendarItem other in Items.Where(i => i.StartDate.Date == item.StartDate.Date).OrderBy(i => i.StartDate))
+            {
+                if (columnEnds.Count > 0 && other.StartDate >= columnEnds.Max())
+                {
+                    if (found)
+                        break;
+                    columnEnds.Clear();
+                }
+                DateTime end = other.StartDate.AddMinutes(30 * DrawnUnits(other));
+                int free = columnEnds.FindIndex(e => e <= other.StartDate);
+                if (free < 0)
+                    columnEnds.Add(end);
+                else
+                    columnEnds[free] = end;
+                if (other == item)
+                {
+                    column = free < 0 ? columnEnds.Count - 1 : free;
+                    found = true;
+                }
+            }
+            columns = Math.Max(1, columnEnds.Count);
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -174,6 +215,7 @@ namespace System.Windows.Forms.Calendar
                 Rectangle bounds = GetItemBounds(item);
                 if (bounds.IsEmpty)
                     continue;
+                g.SetClip(new Rectangle(bounds.X, bounds.Y, bounds.Width + 1, bounds.Height + 1));
                 g.FillRectangle(item.Selected ? SystemBrushes.Highlight : SystemBrushes.Window, bounds);
                 using (Brush bar = new SolidBrush(item.HighlightColor))
                     g.FillRectangle(bar, bounds.X, bounds.Y, 6, bounds.Height);
@@ -195,6 +237,7 @@ namespace System.Windows.Forms.Calendar
                 if (!string.IsNullOrEmpty(item.AdditionalText))
                     TextRenderer.DrawText(g, item.AdditionalText, Font, new Rectangle(x, bounds.Y, Math.Max(0, bounds.Right - x - 14), bounds.Height),
                         item.Selected ? SystemColors.HighlightText : item.AdditionalTextColor, item.AdditionalTextFormat);
+                g.ResetClip();
             }
         }
 

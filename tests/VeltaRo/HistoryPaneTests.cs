@@ -29,6 +29,20 @@ namespace Tests.VeltaRo
             };
         }
 
+        /// <summary>The History pane on a form, joined to the history as MainForm joins it.</summary>
+        internal static HistoryPane Show(Form form, AnalysisHistory history)
+        {
+            HistoryPane pane = new HistoryPane { Dock = DockStyle.Fill };
+            form.Controls.Add(pane);
+            pane.AppSettings = AppSettings.Load();
+            pane.ColorManager = new ColorManager();
+            pane.AnalysisManager = new AnalysisManager(pane.AppSettings, history);
+            pane.AnalysisHistory = history;
+            form.Show();
+            Application.DoEvents();
+            return pane;
+        }
+
         [Fact]
         public void DayShowsItsScanWhichOpensForEditAndIsNotDeletedByTheCalendar()
         {
@@ -39,16 +53,9 @@ namespace Tests.VeltaRo
 
             using (Form form = new Form { Size = new Size(900, 700) })
             {
-                HistoryPane pane = new HistoryPane { Dock = DockStyle.Fill };
-                form.Controls.Add(pane);
-                pane.AppSettings = AppSettings.Load();
-                pane.ColorManager = new ColorManager();
-                pane.AnalysisManager = new AnalysisManager(pane.AppSettings, history);
-                pane.AnalysisHistory = history;
+                HistoryPane pane = Show(form, history);
                 var requests = new List<PelbeTixAnalysis>();
                 pane.EditAnalysisRequested += (s, e) => { requests.Add(e.Analysis); e.Cancelled = true; };
-                form.Show();
-                Application.DoEvents();
 
                 MonthView month = Ui.All(pane).OfType<MonthView>().Single();
                 Calendar calendar = Ui.All(pane).OfType<Calendar>().Single();
@@ -77,6 +84,35 @@ namespace Tests.VeltaRo
                 Assert.Same(earlier, calendar.Items.Single().Tag);
                 month.SelectDate(new DateTime(2026, 12, 4));
                 Assert.Empty(calendar.Items);
+            }
+        }
+
+        [Fact]
+        public void ScansWithinHalfAnHourStandSideBySideAndEachIsReached()
+        {
+            AnalysisHistory history = new AnalysisHistory();
+            DateTime start = new DateTime(2026, 12, 9, 15, 0, 0);
+            history.History.AddRange(new[] { 0, 3, 6 }.Select(minutes => Scan(start.AddMinutes(minutes), 0.1)));
+
+            using (Form form = new Form { Size = new Size(900, 700) })
+            {
+                HistoryPane pane = Show(form, history);
+                Calendar calendar = Ui.All(pane).OfType<Calendar>().Single();
+                Ui.All(pane).OfType<MonthView>().Single().SelectDate(start.Date);
+                Application.DoEvents();
+
+                Assert.Equal(3, calendar.Items.Count);
+                var bounds = calendar.Items.Select(item => Ui.Bounds(calendar, item)).ToList();
+                Assert.All(bounds, b => Assert.False(b.IsEmpty));
+                // Side by side: every two share rows of the day, and neither covers the other.
+                for (int i = 0; i < 3; i++)
+                    for (int j = i + 1; j < 3; j++)
+                    {
+                        Assert.True(bounds[i].Top < bounds[j].Bottom && bounds[j].Top < bounds[i].Bottom);
+                        Assert.False(bounds[i].IntersectsWith(bounds[j]));
+                    }
+                foreach (CalendarItem item in calendar.Items)
+                    Assert.Same(item, calendar.ItemAt(Ui.Locate(calendar, item)));
             }
         }
     }

@@ -27,16 +27,24 @@ namespace Tests.VeltaRo
             control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { args });
         }
 
-        /// <summary>Mouse position over the item, found as a user would look for it.</summary>
+        /// <summary>Mouse position at the centre of the item, found as a user would look for it.</summary>
         public static Point Locate(Calendar calendar, CalendarItem item)
         {
-            for (int y = 0; y < calendar.ClientSize.Height; y += 4)
-            {
-                Point p = new Point(calendar.ClientSize.Width / 2, y);
-                if (calendar.ItemAt(p) == item)
-                    return p;
-            }
-            throw new Exception("item not shown");
+            Rectangle bounds = Bounds(calendar, item);
+            if (bounds.IsEmpty)
+                throw new Exception("item not shown");
+            return new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
+        }
+
+        /// <summary>The area where the mouse reaches the item; empty when it is hidden.</summary>
+        public static Rectangle Bounds(Calendar calendar, CalendarItem item)
+        {
+            Rectangle bounds = Rectangle.Empty;
+            for (int x = 0; x < calendar.ClientSize.Width; x += 2)
+                for (int y = 0; y < calendar.ClientSize.Height; y += 2)
+                    if (calendar.ItemAt(new Point(x, y)) == item)
+                        bounds = bounds.IsEmpty ? new Rectangle(x, y, 1, 1) : Rectangle.Union(bounds, new Rectangle(x, y, 1, 1));
+            return bounds;
         }
 
         /// <summary>Pumps the message loop until done or timeout.</summary>
