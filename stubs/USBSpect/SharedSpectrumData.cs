@@ -1,7 +1,8 @@
 /*
  * Stand-in for USBSpect's acquisition thread and the data it shares with the program (the real
  * library and device are not available). The thread simulates the detector's reports: every
- * pass interval it adds the simulated device's counts per second x elapsed time to each channel.
+ * pass interval it adds the simulated device's counts per second x elapsed time to each channel,
+ * each channel from its own random fraction of a count.
  */
 using System;
 using System.Diagnostics;
@@ -83,7 +84,6 @@ namespace USBSpect
                 if (_clearRequest)
                 {
                     Array.Clear(_data.counts, 0, _data.counts.Length);
-                    Array.Clear(remainders, 0, remainders.Length);
                     _data.realtime = _data.livetime = 0.0;
                     _clearRequest = false;
                 }
@@ -139,7 +139,13 @@ namespace USBSpect
         /// <summary>The thread body: runs until acquisition is stopped or a preset is reached.</summary>
         public void getInterruptInReports()
         {
+            // Each channel starts at its own random fraction of a count, so that channels of equal
+            // low rate do not all reach their next whole count at the same pass, as a real
+            // detector's counts do not.
+            Random random = new Random();
             double[] remainders = new double[_deviceInfo.CountsPerSecond.Length];
+            for (int ch = 0; ch < remainders.Length; ch++)
+                remainders[ch] = random.NextDouble();
             Stopwatch clock = Stopwatch.StartNew();
             double last = 0.0;
             bool acquiring = true;
