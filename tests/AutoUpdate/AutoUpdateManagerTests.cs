@@ -96,6 +96,29 @@ namespace Tests.AutoUpdate
             Assert.Equal(UpdateErrorCode.ConnectionError, code);
         }
 
+        [Fact]
+        public void DialogShowsNotesOfEveryNewerVersionAndMarksOneNeedingANewLicence()
+        {
+            foreach (int licence in new[] { 1, 2 })
+            {
+                // Licence 2 makes 2.0.0.0 the only newer version, one this licence does not cover.
+                Publish(Update("0.9.0.0", 1) + (licence == 1 ? Update("1.1.0.0", 1) + Update("1.2.0.0", 1) : Update("2.0.0.0", 2)));
+                UpdateErrorCode code;
+                UpdateDesc found = CheckForUpdate(1, out code).Item1;
+                using (var dialog = new UpdateDetailsDialog(m_mgr, "PelbeTix", found))
+                {
+                    dialog.Show();
+                    string notes = Ui.Find<RichTextBox>(dialog, "releaseNotesText").Text;
+                    foreach (string version in licence == 1 ? new[] { "1.1.0.0", "1.2.0.0" } : new[] { "2.0.0.0" })
+                        Assert.Contains("PelbeTix v" + version, notes);
+                    Assert.Contains("Changes in " + found.UpdateVersion, notes);
+                    Assert.DoesNotContain("0.9.0.0", notes);
+                    Assert.Equal(licence == 2, Ui.Find<Label>(dialog, "needLicenceLabel").Visible);
+                    Assert.Equal(licence == 2 ? "Contact Bellevex" : "&Download Update", Ui.Find<Button>(dialog, "updateButton").Text);
+                }
+            }
+        }
+
         private byte[] MakeZip()
         {
             string src = Path.Combine(m_dir, "src");

@@ -43,6 +43,11 @@ namespace Tests.VeltaRo
             return pane;
         }
 
+        private static ToolStripButton ToolButton(HistoryPane pane, string name)
+        {
+            return Ui.All(pane).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>()).Single(b => b.Name == name);
+        }
+
         [Fact]
         public void DayShowsItsScanWhichOpensForEditAndIsNotDeletedByTheCalendar()
         {
@@ -68,8 +73,7 @@ namespace Tests.VeltaRo
                 // Click selects it, which enables Details; Details and a double-click ask to edit it.
                 Point at = Ui.Locate(calendar, item);
                 Ui.Raise(calendar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
-                ToolStripButton details = Ui.All(pane).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>())
-                    .Single(b => b.Name == "toolStripButtonEdit");
+                ToolStripButton details = ToolButton(pane, "toolStripButtonEdit");
                 Assert.True(details.Enabled);
                 details.PerformClick();
                 Ui.Raise(calendar, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, at.X, at.Y, 0));
@@ -113,6 +117,36 @@ namespace Tests.VeltaRo
                     }
                 foreach (CalendarItem item in calendar.Items)
                     Assert.Same(item, calendar.ItemAt(Ui.Locate(calendar, item)));
+            }
+        }
+
+        [Fact]
+        public void DeleteButtonRemovesTheSelectedScanFromHistoryOnlyWhenConfirmed()
+        {
+            AnalysisHistory history = new AnalysisHistory();
+            DateTime start = new DateTime(2026, 12, 9, 9, 0, 0);
+            PelbeTixAnalysis kept = Scan(start, 0.1), deleted = Scan(start.AddHours(2), 0.2);
+            history.History.AddRange(new[] { kept, deleted });
+            history.Save();
+
+            using (Form form = new Form { Size = new Size(900, 700) })
+            {
+                HistoryPane pane = Show(form, history);
+                Calendar calendar = Ui.All(pane).OfType<Calendar>().Single();
+                Ui.All(pane).OfType<MonthView>().Single().SelectDate(start.Date);
+                Point at = Ui.Locate(calendar, calendar.Items.Single(i => i.Tag == deleted));
+                Ui.Raise(calendar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
+
+                // The confirmation is answered as a user would, Cancel first and then OK.
+                foreach (string answer in new[] { "Cancel", "OK" })
+                {
+                    Ui.WhenShown<Form>(box => Ui.All(box).OfType<Button>().Single(b => b.Text == answer).PerformClick());
+                    ToolButton(pane, "toolStripButtonDelete").PerformClick();
+                    Assert.Equal(answer == "OK" ? 1 : 2, AnalysisHistory.Load().History.Count);
+                    Assert.Equal(answer == "OK" ? 1 : 2, calendar.Items.Count);
+                }
+                Assert.Equal(kept.RadBarAnalysis.StartTime, AnalysisHistory.Load().History.Single().RadBarAnalysis.StartTime);
+                Assert.Same(kept, calendar.Items.Single().Tag);
             }
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using VeltaRo;
 using Xunit;
 
@@ -19,11 +20,6 @@ namespace Tests.VeltaRo
             return form;
         }
 
-        private static T Find<T>(Form form, string name) where T : Control
-        {
-            return Ui.All(form).OfType<T>().Single(c => c.Name == name);
-        }
-
         [Fact]
         public void AppliedParametersReachTheAlgorithmAndOnlyAChangeRestartsIt()
         {
@@ -32,20 +28,20 @@ namespace Tests.VeltaRo
             {
                 AnalysisManager manager = scan.AnalysisManager;
                 int a = manager.AlgorithmParams.A;
-                Assert.Equal("175", Find<TextBox>(form, "textBoxN").Text);
+                Assert.Equal("175", Ui.Find<TextBox>(form, "textBoxN").Text);
                 manager.RadBarAlgorithmEnabled = true;
 
-                Find<Button>(form, "buttonApply").PerformClick();
+                Ui.Find<Button>(form, "buttonApply").PerformClick();
                 Assert.True(manager.RadBarAlgorithmEnabled);
 
-                Find<TextBox>(form, "textBoxN").Text = "200";
-                Find<TextBox>(form, "textBoxA").Text = "many";
-                Find<TextBox>(form, "textBoxEnergyOffset").Text = "5";
-                Find<Button>(form, "buttonApply").PerformClick();
+                Ui.Find<TextBox>(form, "textBoxN").Text = "200";
+                Ui.Find<TextBox>(form, "textBoxA").Text = "many";
+                Ui.Find<TextBox>(form, "textBoxEnergyOffset").Text = "5";
+                Ui.Find<Button>(form, "buttonApply").PerformClick();
                 Assert.Equal(200, manager.AlgorithmParams.N);
                 Assert.Equal(200, manager.RadBarAlgorithm.Params.N);
                 Assert.Equal(a, manager.AlgorithmParams.A);
-                Assert.Equal(a.ToString(), Find<TextBox>(form, "textBoxA").Text);
+                Assert.Equal(a.ToString(), Ui.Find<TextBox>(form, "textBoxA").Text);
                 Assert.Equal(5.0, manager.EnergyOffset);
                 Assert.False(manager.RadBarAlgorithmEnabled);
             }
@@ -61,9 +57,9 @@ namespace Tests.VeltaRo
                 using (var scan = new SimulatedScan(5.0, 0.0))
                 using (LabTestForm form = Open(scan))
                 {
-                    Find<CheckBox>(form, "checkBoxAutoRestart").Checked = true;
-                    Find<TextBox>(form, "textBoxExportDirectory").Text = dir;
-                    Find<Button>(form, "buttonApply").PerformClick();
+                    Ui.Find<CheckBox>(form, "checkBoxAutoRestart").Checked = true;
+                    Ui.Find<TextBox>(form, "textBoxExportDirectory").Text = dir;
+                    Ui.Find<Button>(form, "buttonApply").PerformClick();
 
                     scan.AnalysisManager.RadBarAlgorithmEnabled = true;
                     Assert.True(scan.RunUntil(() => Directory.GetFiles(dir, "Analysis *.csv").Any()));
@@ -75,6 +71,45 @@ namespace Tests.VeltaRo
             finally
             {
                 Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void CancelledScanGoesIntoHistoryOnlyWhenTheLabFormAsks()
+        {
+            string spectrum = Path.GetTempFileName();
+            SimulatedScan.WriteSpectrum(spectrum, 0.2, 0.0);
+            RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Bellevex\PelbeTix");
+            key.SetValue("EnableLabForm", 1, RegistryValueKind.DWord);
+            try
+            {
+                using (MainForm form = MainFormTests.Start())
+                {
+                    Ui.Raise(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Shift | Keys.L));
+                    LabTestForm lab = Application.OpenForms.OfType<LabTestForm>().Single();
+                    var history = MainFormTests.History(form).History;
+                    int before = history.Count;
+
+                    MainFormTests.StartScan(form);
+                    MainFormTests.StartButton(form).PerformClick();
+                    Assert.Equal("START", MainFormTests.StartButton(form).Text);
+                    Assert.Equal(before, history.Count);
+
+                    Ui.Find<CheckBox>(lab, "checkBoxSaveCancelled").Checked = true;
+                    Ui.Find<CheckBox>(lab, "checkBoxCancelledToHistory").Checked = true;
+                    MainFormTests.StartScan(form);
+                    MainFormTests.StartButton(form).PerformClick();
+                    Assert.Equal(before + 1, history.Count);
+                    Assert.True(history.Last().AnalysisCancelled);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                key.DeleteValue("EnableLabForm");
+                key.Close();
+                Environment.SetEnvironmentVariable("USBSPECT_SPECTRUM", null);
+                File.Delete(spectrum);
             }
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Calendar;
 using VeltaRo;
@@ -9,36 +10,126 @@ using Xunit;
 
 namespace Tests.VeltaRo
 {
-    public class MainFormTests
+    public class MainFormTests : IDisposable
     {
+        private readonly string _spectrum = Path.GetTempFileName();
+
         public MainFormTests()
         {
             // The update check at start goes to this machine, where nothing answers.
             string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Bellevex", "PelbeTixWindows");
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "UpdateSettings.xml"), "<Settings><UpdateUrl>http://127.0.0.1:9/</UpdateUrl></Settings>");
+            // A weak continuum: a scan takes minutes to complete by itself.
+            SimulatedScan.WriteSpectrum(_spectrum, 0.01, 0.0);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("USBSPECT_SPECTRUM", null);
+            File.Delete(_spectrum);
+        }
+
+        /// <summary>
+        /// Shows MainForm with the warm-up of its settings cut to nothing, once the detector is
+        /// attached and START is enabled.
+        /// </summary>
+        internal static MainForm Start(int integrationTimeS = 300)
+        {
+            MainForm form = new MainForm();
+            AppSettings settings = (AppSettings)typeof(MainForm).GetProperty("AppSettings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            settings.DetectorWarmUpTimeS = 0;
+            settings.DetectorIntegrationTime = integrationTimeS;
+            form.Show();
+            Assert.True(Ui.WaitFor(() => StartButton(form).Enabled));
+            return form;
+        }
+
+        internal static RoundedButton StartButton(MainForm form)
+        {
+            return Ui.Find<RoundedButton>(form, "buttonStart");
+        }
+
+        /// <summary>START, and OK in the target dialog.</summary>
+        internal static void StartScan(MainForm form)
+        {
+            Ui.WhenShown<TargetSelectionForm>(target => Ui.Find<RoundedButton>(target, "buttonOK").PerformClick());
+            StartButton(form).PerformClick();
+            Assert.Equal("CANCEL", StartButton(form).Text);
+        }
+
+        internal static AnalysisHistory History(MainForm form)
+        {
+            return Ui.All(form).OfType<HistoryPane>().Single().AnalysisHistory;
         }
 
         [Fact]
         public void StartsAttachesTheDetectorCountsAndKeepsItsPortOnClose()
         {
-            string spectrum = Path.GetTempFileName();
-            SimulatedScan.WriteSpectrum(spectrum, 0.2, 0.0);
-            try
+            using (MainForm form = new MainForm())
             {
-                using (MainForm form = new MainForm())
-                {
-                    form.Show();
-                    Gauge gauge = Ui.All(form).OfType<AcquisitionPane>().Single().Gauge;
-                    Assert.True(Ui.WaitFor(() => gauge.Counts > 0));
-                    form.Close();
-                }
-                Assert.Contains(AppSettings.Load().Ports, p => p.InstanceId == "HID\\VID_04D8&PID_0000\\SIM0001");
+                form.Show();
+                Gauge gauge = Ui.All(form).OfType<AcquisitionPane>().Single().Gauge;
+                Assert.True(Ui.WaitFor(() => gauge.Counts > 0));
+                form.Close();
             }
-            finally
+            Assert.Contains(AppSettings.Load().Ports, p => p.InstanceId == "HID\\VID_04D8&PID_0000\\SIM0001");
+        }
+
+        [Fact]
+        public void TabButtonsShowTheirPaneAndTitleAndAboutShowsTheVersion()
+        {
+            using (MainForm form = new MainForm())
             {
-                Environment.SetEnvironmentVariable("USBSPECT_SPECTRUM", null);
-                File.Delete(spectrum);
+                form.Show();
+                Application.DoEvents();
+                Ui.Find<RoundedButton>(form, "tabButtonHistory").PerformClick();
+                Assert.Equal("History", Ui.Find<ShadowedLabel>(form, "shadowedLabelTabTitle").Text);
+                Assert.True(Ui.Find<HistoryPane>(form, "historyPane").Visible);
+                Assert.False(Ui.Find<AcquisitionPane>(form, "acquisitionPane").Visible);
+
+                Ui.Find<RoundedButton>(form, "tabButtonSettings").PerformClick();
+                Assert.Equal("About", Ui.Find<ShadowedLabel>(form, "shadowedLabelTabTitle").Text);
+                Assert.False(Ui.Find<HistoryPane>(form, "historyPane").Visible);
+                Assert.Contains("Version " + ResourceHelper.ProgramVersionString, Ui.Find<RichTextBox>(form, "richTextBoxAbout").Text);
+
+                Ui.Find<RoundedButton>(form, "tabButtonScan").PerformClick();
+                Assert.Equal("Scan", Ui.Find<ShadowedLabel>(form, "shadowedLabelTabTitle").Text);
+                Assert.True(Ui.Find<AcquisitionPane>(form, "acquisitionPane").Visible);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void HiddenShortcutsCompleteTheRunningScanTheSecondWithTheCaesiumWarning()
+        {
+            using (MainForm form = Start())
+            {
+                foreach (Keys key in new[] { Keys.C, Keys.W })
+                {
+                    StartScan(form);
+                    int before = History(form).History.Count;
+                    Ui.Raise(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Shift | key));
+                    Assert.True(Ui.WaitFor(() => History(form).History.Count > before, 10));
+                    Assert.Equal("START", StartButton(form).Text);
+                    PelbeTixAnalysis saved = AnalysisHistory.Load().History.Last();
+                    Assert.Equal(key == Keys.W, saved.Cs137Warning);
+                    Assert.False(saved.AnalysisCancelled);
+                }
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void LiveDoseRateIsShownOnceTheLiveWindowIsFull()
+        {
+            using (MainForm form = Start(2))
+            {
+                AcquisitionPane pane = Ui.All(form).OfType<AcquisitionPane>().Single();
+                Assert.True(Ui.WaitFor(() => pane.LiveDoseRate > 0));
+                Assert.True(pane.LiveDoseRateVisible);
+                Assert.Equal(pane.LiveDoseRate.ToString("f2"), Ui.Find<ShadowedLabel>(pane, "labelLiveDoseRate").Text);
+                form.Close();
             }
         }
 

@@ -16,12 +16,10 @@ namespace Tests.VeltaRo
             Assert.Equal(42, AppSettings.Load().LastUsedPortNumber);
 
             AnalysisHistory history = new AnalysisHistory();
-            history.History.Add(new PelbeTixAnalysis
-            {
-                Notes = "saved note",
-                Cs137Detected = true,
-                RadBarAnalysis = new RadBarAnalysis { Params = new RadBarAlgorithmParams(), TotalDoseRate = 0.25, StartTime = new DateTime(2026, 12, 1, 10, 30, 0) }
-            });
+            PelbeTixAnalysis scan = HistoryPaneTests.Scan(new DateTime(2026, 12, 1, 10, 30, 0), 0.25);
+            scan.Notes = "saved note";
+            scan.Cs137Detected = true;
+            history.History.Add(scan);
             history.Save();
             PelbeTixAnalysis loaded = AnalysisHistory.Load().History[0];
             Assert.Equal("saved note", loaded.Notes);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -19,6 +20,11 @@ namespace Tests.VeltaRo
                 foreach (Control grandChild in All(child))
                     yield return grandChild;
             }
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return All(parent).OfType<T>().Single(c => c.Name == name);
         }
 
         /// <summary>Raises a mouse or key event on a control as Windows Forms would.</summary>
@@ -68,7 +74,7 @@ namespace Tests.VeltaRo
             idle = (s, e) =>
             {
                 foreach (Form form in Application.OpenForms)
-                    if (form is T && form.Visible)
+                    if (form is T && form.Visible && form.Modal)
                     {
                         Application.Idle -= idle;
                         act((T)form);
