@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using VeltaRo;
 using Xunit;
 
@@ -71,45 +70,6 @@ namespace Tests.VeltaRo
             finally
             {
                 Directory.Delete(dir, true);
-            }
-        }
-
-        [Fact]
-        public void CancelledScanGoesIntoHistoryOnlyWhenTheLabFormAsks()
-        {
-            string spectrum = Path.GetTempFileName();
-            SimulatedScan.WriteSpectrum(spectrum, 0.2, 0.0);
-            RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Bellevex\PelbeTix");
-            key.SetValue("EnableLabForm", 1, RegistryValueKind.DWord);
-            try
-            {
-                using (MainForm form = MainFormTests.Start())
-                {
-                    Ui.Raise(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Shift | Keys.L));
-                    LabTestForm lab = Application.OpenForms.OfType<LabTestForm>().Single();
-                    var history = MainFormTests.History(form).History;
-                    int before = history.Count;
-
-                    MainFormTests.StartScan(form);
-                    MainFormTests.StartButton(form).PerformClick();
-                    Assert.Equal("START", MainFormTests.StartButton(form).Text);
-                    Assert.Equal(before, history.Count);
-
-                    Ui.Find<CheckBox>(lab, "checkBoxSaveCancelled").Checked = true;
-                    Ui.Find<CheckBox>(lab, "checkBoxCancelledToHistory").Checked = true;
-                    MainFormTests.StartScan(form);
-                    MainFormTests.StartButton(form).PerformClick();
-                    Assert.Equal(before + 1, history.Count);
-                    Assert.True(history.Last().AnalysisCancelled);
-                    form.Close();
-                }
-            }
-            finally
-            {
-                key.DeleteValue("EnableLabForm");
-                key.Close();
-                Environment.SetEnvironmentVariable("USBSPECT_SPECTRUM", null);
-                File.Delete(spectrum);
             }
         }
     }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Calendar;
+using Microsoft.Win32;
 using VeltaRo;
 using VeltaRo.Controls;
 using Xunit;
@@ -34,7 +35,7 @@ namespace Tests.VeltaRo
         /// Shows MainForm with the warm-up of its settings cut to nothing, once the detector is
         /// attached and START is enabled.
         /// </summary>
-        internal static MainForm Start(int integrationTimeS = 300)
+        private static MainForm Start(int integrationTimeS = 300)
         {
             MainForm form = new MainForm();
             AppSettings settings = (AppSettings)typeof(MainForm).GetProperty("AppSettings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
@@ -45,20 +46,20 @@ namespace Tests.VeltaRo
             return form;
         }
 
-        internal static RoundedButton StartButton(MainForm form)
+        private static RoundedButton StartButton(MainForm form)
         {
             return Ui.Find<RoundedButton>(form, "buttonStart");
         }
 
         /// <summary>START, and OK in the target dialog.</summary>
-        internal static void StartScan(MainForm form)
+        private static void StartScan(MainForm form)
         {
             Ui.WhenShown<TargetSelectionForm>(target => Ui.Find<RoundedButton>(target, "buttonOK").PerformClick());
             StartButton(form).PerformClick();
             Assert.Equal("CANCEL", StartButton(form).Text);
         }
 
-        internal static AnalysisHistory History(MainForm form)
+        private static AnalysisHistory History(MainForm form)
         {
             return Ui.All(form).OfType<HistoryPane>().Single().AnalysisHistory;
         }
@@ -133,6 +134,40 @@ namespace Tests.VeltaRo
             }
         }
 
+        [Fact]
+        public void CancelledScanGoesIntoHistoryOnlyWhenTheLabFormAsks()
+        {
+            RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Bellevex\PelbeTix");
+            key.SetValue("EnableLabForm", 1, RegistryValueKind.DWord);
+            try
+            {
+                using (MainForm form = Start())
+                {
+                    Ui.Raise(form, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Shift | Keys.L));
+                    LabTestForm lab = Application.OpenForms.OfType<LabTestForm>().Single();
+                    var history = History(form).History;
+                    int before = history.Count;
+
+                    StartScan(form);
+                    StartButton(form).PerformClick();
+                    Assert.Equal("START", StartButton(form).Text);
+                    Assert.Equal(before, history.Count);
+
+                    Ui.Find<CheckBox>(lab, "checkBoxSaveCancelled").Checked = true;
+                    Ui.Find<CheckBox>(lab, "checkBoxCancelledToHistory").Checked = true;
+                    StartScan(form);
+                    StartButton(form).PerformClick();
+                    Assert.Equal(before + 1, history.Count);
+                    Assert.True(history.Last().AnalysisCancelled);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                key.DeleteValue("EnableLabForm");
+                key.Close();
+            }
+        }
         [Fact]
         public void DetailsEditedAndConfirmedAreSavedToHistory()
         {
