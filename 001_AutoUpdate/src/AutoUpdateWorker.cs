@@ -153,7 +153,7 @@ namespace AutoUpdate
                 if (Directory.Exists(path) == false)
                     Directory.CreateDirectory(path);
 
-                using (FileStream fs = File.Open(tempPath, FileMode.OpenOrCreate))
+                using (FileStream fs = File.Open(tempPath, FileMode.Create))
                 {
                     while ((bytesRead = input.Read(buffer, 0, buffer.Length)) > 0)
                     {
