@@ -21,6 +21,10 @@ namespace VeltaRo
 			// create them.
 			if (!Directory.Exists(directory))
 				Directory.CreateDirectory(directory);
+			// A file that could not be loaded is kept as History.xml.bak instead of being overwritten.
+			if (_loadFailed && File.Exists(path))
+				File.Copy(path, path + ".bak", true);
+			_loadFailed = false;
 			using (var sw = new StreamWriter(path))
 			{
 				xs.Serialize(sw, this);
@@ -28,8 +32,8 @@ namespace VeltaRo
 		}
         
 		/// <summary>
-		/// Any read or parse failure gives an empty history, so a corrupt file is silently replaced
-		/// on the next Save.
+		/// Any read or parse failure gives an empty history, and the next Save keeps the file that
+		/// failed as History.xml.bak before replacing it.
 		/// </summary>
 		public static AnalysisHistory Load()
 		{
@@ -48,7 +52,8 @@ namespace VeltaRo
 			}
 			catch
 			{
-				result = null;
+				result = new AnalysisHistory();
+				result._loadFailed = true;
 			}
 			if (result == null)
 				result = new AnalysisHistory();
@@ -78,6 +83,7 @@ namespace VeltaRo
 
 		#region Fields
 		private List<PelbeTixAnalysis> _analysisHistory = new List<PelbeTixAnalysis>();
+		private bool _loadFailed;
 		private const string filename = "History.xml";
 		#endregion
 

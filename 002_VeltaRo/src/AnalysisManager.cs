@@ -387,10 +387,9 @@ namespace VeltaRo
                     AnalysisState state = elis.State;
                     _caesiumNetFluence = elis.NetCount;
                     _caesiumPeakDetected = elis.PeakDetected;
-                    // _caesiumWarning is only assigned when the run completes, so during a run
-                    // this block runs on every update that meets the condition. Each such update
-                    // increments CeasiumOnCount and, with AutoRestart, writes another CsOn file
-                    // numbered by that count.
+                    // _caesiumWarning follows the peak during a run, so each time the warning comes
+                    // on CeasiumOnCount is incremented and, with AutoRestart, a CsOn file numbered
+                    // by that count is written. The run's final warning is set when it completes.
                     if (_caesiumPeakDetected && _caesiumNetFluence >= _caesiumWarningNetFluence && RadBarAlgorithm.AnalysisValid)
                     {
                         if (!_caesiumWarning)
@@ -406,11 +405,15 @@ namespace VeltaRo
                             }
                             CeasiumOnStopwatch.Start();
                             CeasiumOnCount++;
+                            _caesiumWarning = true;
                         }
 
                     }
                     else
+                    {
                         CeasiumOnStopwatch.Stop();
+                        _caesiumWarning = false;
+                    }
                     if (SaveAnalysis && RadBarAlgorithm.AnalysisValid)
                     {
                         RadBarAlgorithm.GenerateResult();
@@ -625,8 +628,8 @@ namespace VeltaRo
             {
                 using (StreamWriter sw = new StreamWriter(path))
                 {
-                    WriteCaptionedCsvValueLine(sw, "Date", analysis.RadBarAnalysis.StartTime.ToString("d"));
-                    WriteCaptionedCsvValueLine(sw, "Start time", analysis.RadBarAnalysis.StartTime.ToString("T"));
+                    WriteCaptionedCsvValueLine(sw, "Date", analysis.RadBarAnalysis.StartTime.ToString("d", _importExportCulture));
+                    WriteCaptionedCsvValueLine(sw, "Start time", analysis.RadBarAnalysis.StartTime.ToString("T", _importExportCulture));
                     WriteCaptionedCsvValueLine(sw, "Time s", analysis.RadBarAnalysis.AcquisitionTimeSeconds);
                     WriteCaptionedCsvValueLine(sw, "A %", analysis.RadBarAnalysis.Params.A);
                     WriteCaptionedCsvValueLine(sw, "BMax bins", analysis.RadBarAnalysis.Params.Bmax);
@@ -726,11 +729,10 @@ namespace VeltaRo
                 {
                     _lastCsvLine = null;
                     _importCaptions = new List<string>();
-                    // Both the "Date" and "Start time" lines parse into StartTime. The second
-                    // overwrites the first when it parses, and a line that fails keeps the
-                    // previous value.
+                    // The "Date" line gives the day of StartTime and the "Start time" line its time
+                    // of day. A line that fails keeps the previous value.
                     analysis.RadBarAnalysis.StartTime = ReadCaptionedCsvValueLine<DateTime>(sr, "Date", analysis.RadBarAnalysis.StartTime);
-                    analysis.RadBarAnalysis.StartTime = ReadCaptionedCsvValueLine<DateTime>(sr, "Start time", analysis.RadBarAnalysis.StartTime);
+                    analysis.RadBarAnalysis.StartTime = analysis.RadBarAnalysis.StartTime.Date + ReadCaptionedCsvValueLine<DateTime>(sr, "Start time", analysis.RadBarAnalysis.StartTime).TimeOfDay;
                     analysis.RadBarAnalysis.AcquisitionTimeSeconds = ReadCaptionedCsvValueLine<double>(sr, "Time s", analysis.RadBarAnalysis.AcquisitionTimeSeconds);
                     analysis.RadBarAnalysis.Params.A = ReadCaptionedCsvValueLine<int>(sr, "A %", analysis.RadBarAnalysis.Params.A);
                     analysis.RadBarAnalysis.Params.Bmax = ReadCaptionedCsvValueLine<int>(sr, "BMax bins", analysis.RadBarAnalysis.Params.Bmax);
@@ -781,7 +783,7 @@ namespace VeltaRo
                     spectrumData = analysis.RadBarAnalysis.Counts.Select((i) => (double)i).ToList<double>();
                 else
                     spectrumData = analysis.RadBarAnalysis.Fluence;
-                EnergyLineAnalysis elis = DetectPeak(Spectrum, spectrumData);
+                EnergyLineAnalysis elis = Spectrum == null ? null : DetectPeak(Spectrum, spectrumData);
             }
             catch (Exception ex)
             {
@@ -866,7 +868,7 @@ namespace VeltaRo
         public double Get1TailedKAlpha(double confidenceLevel)
         {
             double kAlpha = Maths.Get1TailedKAlpha(confidenceLevel);
-            if (kAlpha == double.NaN)
+            if (double.IsNaN(kAlpha))
                 throw new ArgumentException(string.Format("Can't get 1-tailed k-alpha for confidence level of {0}%", confidenceLevel * 100.0));
             return kAlpha;
         }
@@ -874,7 +876,7 @@ namespace VeltaRo
         public double Get2TailedKAlpha(double confidenceLevel)
         {
             double kAlpha = Maths.Get2TailedKAlphaConfidence(confidenceLevel);
-            if (kAlpha == double.NaN)
+            if (double.IsNaN(kAlpha))
                 throw new ArgumentException(string.Format("Can't get 2-tailed k-alpha for confidence level of {0}%", confidenceLevel * 100.0));
             return kAlpha;
         }

@@ -200,6 +200,8 @@ namespace VeltaRo
             int resolution = Resolution;
 
             Color[] colors = new Color[resolution];
+            if (_pathGradientBrush != null)
+                _pathGradientBrush.Dispose();
 
             // The bitmap is twice Resolution wide so that the sigma-bell path can sample across
             // twice the width.
@@ -242,7 +244,9 @@ namespace VeltaRo
                 {
                     colors[j++] = bmp.GetPixel((int)i, 0);
                 }
-                for (double i = resolution * 3 / 4; i < resolution; i += 2)
+                // The three passes give one colour too many when Resolution is 1 or 2 more than a
+                // multiple of 4, so the last pass stops when the table is full.
+                for (double i = resolution * 3 / 4; i < resolution && j < colors.Length; i += 2)
                 {
                     colors[j++] = bmp.GetPixel((int)i, 0);
                 }
@@ -278,6 +282,8 @@ namespace VeltaRo
                 _pathGradientBrush = pgb;
             }
 
+            g.Dispose();
+            bmp.Dispose();
             _colors = colors;
         }
     }

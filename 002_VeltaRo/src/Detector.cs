@@ -479,18 +479,21 @@ namespace VeltaRo {
             var current = CurrentLiveDoseRateReading;
             if (current == null || current.AtTime < (timeSeconds - _countInterval)) {
                 //Issue a new reading
+                // The spectrum buckets follow on from each other; LastReadingAtTime belongs to the
+                // count readings and only places the first bucket.
+                double atTime = LastReadingAtTime;
                 if (current != null) {
                     // Update the last reading here
-                    _lastReadingAtTime = current.EndTime;
+                    atTime = current.EndTime;
                 }
                 // The delta list is stored as is. The merge branch below changes it in place.
-                LiveDoseSpectrumDeltaReadings.Add(new TimedReading<IList<long>>(deltaSpectrum, LastReadingAtTime, timeSeconds - LastReadingAtTime));
+                LiveDoseSpectrumDeltaReadings.Add(new TimedReading<IList<long>>(deltaSpectrum, atTime, timeSeconds - atTime));
             } else {
                 // Otherwise add it to the previous reading
                 for (var i = 0; i < current.Reading.Count; i++) {
                     current.Reading[i] += deltaSpectrum[i];
                 }
-                current.OverTime = timeSeconds - LastReadingAtTime;
+                current.OverTime = timeSeconds - current.AtTime;
             }
 
             // Add up the spectrum values over time. This is the dose rate spectrum

@@ -223,9 +223,8 @@ namespace VeltaRo
         public override string ToString()
         {
             // The space after the comma still parses, because TryParse allows whitespace around
-            // each number. The numbers use the current culture's format, while TryParse expects
-            // invariant formatting.
-            return string.Format("({0}, {1})", Latitude, Longitude);
+            // each number. The numbers use the invariant format that TryParse expects.
+            return string.Format(CultureInfo.InvariantCulture, "({0}, {1})", Latitude, Longitude);
         }
     }
 }

@@ -222,9 +222,11 @@ namespace VeltaRo
 
         public override int GetHashCode()
         {
-            // Equality is value-based but the hash is per reference, so hashed collections do not
-            // treat equal colours as equal.
-            return base.GetHashCode();
+            // Built from what CompareTo compares, so equal colours hash alike.
+            int hash = SortOrder.Length == 0 ? Color.ToArgb() : 0;
+            foreach (SortOrderItem sortOrderItem in SortOrder)
+                hash = hash * 31 + GetSortOptionValue(sortOrderItem.SortOption).GetHashCode();
+            return hash;
         }
 
         #endregion

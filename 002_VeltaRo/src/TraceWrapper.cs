@@ -89,9 +89,8 @@ namespace VeltaRo
                 // Get scaled values
                 foreach (double value in _doubles)
                 {
-                    // The int cast truncates, and values whose scaled result is beyond the int
-                    // range do not keep their value.
-                    longs.Add((long)(int)(value * effectiveScale) );
+                    // The cast truncates towards zero.
+                    longs.Add((long)(value * effectiveScale) );
                     if (value > _max)
                         _max = value;
                 }

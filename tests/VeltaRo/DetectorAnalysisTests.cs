@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using VeltaRo;
 using Xunit;
 
@@ -27,6 +29,31 @@ namespace Tests.VeltaRo
                 Assert.InRange(scan.Detector.CountRate, 1000, 5000);
                 Assert.Equal(0, scan.Detector.Spectrum.eventCounts.Take(400).Sum());
             }
+        }
+
+        [Fact]
+        public void LiveDoseAndCountWindowsKeepTheirOwnTimesAcrossACountRateReset()
+        {
+            // Readings as the detector manager makes them: the spectrum, then the count, every half second.
+            Detector detector = new Detector(null, null) { LiveDoseRatePeriod = 1.5 };
+            detector.ResetCountRate(0);
+            foreach (double t in new[] { 0.5, 1.0, 1.5 })
+            {
+                detector.AddSpectrumReading(new long[] { (long)(t * 10) }, t);
+                detector.AddCountReading((long)(t * 10), t);
+            }
+            // Acquisition restarts; the next spectrum reading joins the live-dose bucket begun at 1.0 s.
+            detector.ResetCountRate(1.7);
+            detector.AddSpectrumReading(new long[] { 19 }, 1.9);
+            detector.AddCountReading(2, 1.9);
+            Assert.Equal(1.9, detector.CurrentLiveDoseRateReading.EndTime, 9);
+            Assert.NotNull(detector.LiveDoseRateSpectrum);
+
+            // A new live-dose bucket, while the count bucket begun at the reset takes this reading in.
+            detector.AddSpectrumReading(new long[] { 26 }, 2.6);
+            detector.AddCountReading(9, 2.6);
+            Assert.Equal(1.7, detector.CurrentCountReading.AtTime, 9);
+            Assert.Equal(2.6, detector.CurrentCountReading.EndTime, 9);
         }
 
         [Fact]
@@ -75,12 +102,19 @@ namespace Tests.VeltaRo
             using (var scan = new SimulatedScan(5.0, 3000.0))
             {
                 PelbeTixAnalysis result = scan.Scan();
+                // A scan of another day, exported where dates are written day first.
+                result.RadBarAnalysis.StartTime = new DateTime(2026, 11, 20, 9, 30, 15);
                 string path = Path.GetTempFileName();
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
                 try
                 {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
                     Assert.True(scan.AnalysisManager.ExportAsCsv(result, path));
-                    PelbeTixAnalysis read = scan.AnalysisManager.ImportFromCsv(path);
+                    Thread.CurrentThread.CurrentCulture = culture;
+                    // Read back where no detector is attached.
+                    PelbeTixAnalysis read = new AnalysisManager(scan.Settings, scan.History).ImportFromCsv(path);
                     Assert.NotNull(read);
+                    Assert.Equal(result.RadBarAnalysis.StartTime, read.RadBarAnalysis.StartTime);
                     // Doubles are written with 15 significant digits.
                     AssertClose(new[] { result.RadBarAnalysis.TotalDoseRate, result.Cs137NetFluence, result.RadBarAnalysis.Params.CFactor },
                         new[] { read.RadBarAnalysis.TotalDoseRate, read.Cs137NetFluence, read.RadBarAnalysis.Params.CFactor });
@@ -100,6 +134,7 @@ namespace Tests.VeltaRo
                 }
                 finally
                 {
+                    Thread.CurrentThread.CurrentCulture = culture;
                     File.Delete(path);
                 }
             }

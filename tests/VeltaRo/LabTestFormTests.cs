@@ -53,7 +53,7 @@ namespace Tests.VeltaRo
             Directory.CreateDirectory(dir);
             try
             {
-                using (var scan = new SimulatedScan(5.0, 0.0))
+                using (var scan = new SimulatedScan(0.5, 500.0))
                 using (LabTestForm form = Open(scan))
                 {
                     Ui.Find<CheckBox>(form, "checkBoxAutoRestart").Checked = true;
@@ -63,7 +63,9 @@ namespace Tests.VeltaRo
                     scan.AnalysisManager.RadBarAlgorithmEnabled = true;
                     Assert.True(scan.RunUntil(() => Directory.GetFiles(dir, "Analysis *.csv").Any()));
                     Assert.True(scan.AnalysisManager.RadBarAlgorithmEnabled);
-                    PelbeTixAnalysis exported = scan.AnalysisManager.ImportFromCsv(Directory.GetFiles(dir).Single());
+                    // The caesium peak turned the warning on once in the run, and it stayed on.
+                    Assert.Single(Directory.GetFiles(dir, "CsOn*.csv"));
+                    PelbeTixAnalysis exported = scan.AnalysisManager.ImportFromCsv(Directory.GetFiles(dir, "Analysis *.csv").Single());
                     Assert.True(exported.RadBarAnalysis.TotalDoseRate > 0);
                 }
             }

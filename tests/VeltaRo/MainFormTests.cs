@@ -116,6 +116,9 @@ namespace Tests.VeltaRo
                     PelbeTixAnalysis saved = AnalysisHistory.Load().History.Last();
                     Assert.Equal(key == Keys.W, saved.Cs137Warning);
                     Assert.False(saved.AnalysisCancelled);
+                    // The finished scan's dose rate stays readable, dimmed, as does the Cs badge without a warning.
+                    foreach (string label in new[] { "labelDoseRate", "labelIsotopeIndicator1", "labelIsotopeIndicator2" })
+                        Assert.NotEqual(0, Ui.Find<ShadowedLabel>(form, label).ForeColor.A);
                 }
                 form.Close();
             }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using VeltaRo;
 using Xunit;
 
@@ -26,6 +27,16 @@ namespace Tests.VeltaRo
             Assert.True(loaded.Cs137Detected);
             Assert.Equal(0.25, loaded.RadBarAnalysis.TotalDoseRate);
             Assert.Equal(new DateTime(2026, 12, 1, 10, 30, 0), loaded.RadBarAnalysis.StartTime);
+
+            // A file cut short loads as an empty history, and is kept when the next save replaces it.
+            string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Bellevex", "PelbeTix", "History.xml");
+            string cut = File.ReadAllText(path).Substring(0, 400);
+            File.WriteAllText(path, cut);
+            history = AnalysisHistory.Load();
+            Assert.Empty(history.History);
+            history.Save();
+            Assert.Equal(cut, File.ReadAllText(path + ".bak"));
+            File.Delete(path + ".bak");
         }
     }
 }

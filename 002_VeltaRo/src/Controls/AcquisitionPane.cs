@@ -133,7 +133,7 @@ namespace VeltaRo.Controls
 					if (_doseRateProminent)
 						labelDoseRate.ForeColor = Color.FromArgb(255, 255, 255, 255);
 					else
-						labelDoseRate.ForeColor = Color.FromArgb(0, 152, 152, 152);
+						labelDoseRate.ForeColor = Color.FromArgb(255, 152, 152, 152);
 				}
 			}
 		}
@@ -260,6 +260,7 @@ namespace VeltaRo.Controls
 				// hook new events
 				if (_parent != null)
 					HookParent(true);
+				RepositionInParent();
 			}
 		}
 		protected override void OnLocationChanged(EventArgs e)

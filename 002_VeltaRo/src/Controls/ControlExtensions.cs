@@ -285,6 +285,9 @@ namespace VeltaRo.Controls
             // whatever is already on the surface shows through.
             if (background != null)
                 graphics.FillPath(background, graphicsPath);
+            // A brush made here is released here; a supplied one stays the caller's.
+            if (background != null && background != backgroundBrush)
+                background.Dispose();
 
             // Draw background image
             if (backgroundImage != null)

@@ -802,9 +802,9 @@ namespace VeltaRo.Controls
 		private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
 		{
 			// remember clicked item
-			var screenLocation = this.contextMenuStrip1.Bounds.Location;
-			// The menu's on-screen position stands in for the click point, so the item under the
-			// menu's top-left corner is treated as the clicked one.
+			// The item under the mouse is the one right-clicked; the menu itself may open above or to
+			// the left of the click point.
+			var screenLocation = Cursor.Position;
 			var clientPoint = this.calendarHistory.PointToClient(screenLocation);
 			_contextItem = this.calendarHistory.ItemAt(clientPoint);
 

@@ -17,7 +17,7 @@ namespace VeltaRo.Controls
         private bool _isotopeWarning;
         private bool _showIsotopeWarningBackColor = false;
         private Color _isotopeWarningForeColor = Color.White;
-        private Color _isotopeNoWarningForeColor = Color.FromArgb(0, 152, 152, 152);
+        private Color _isotopeNoWarningForeColor = Color.FromArgb(255, 152, 152, 152);
         private Color _isotopeWarningTopColor = Color.Red;
         private Color _isotopeNoWarningTopColor = Color.FromArgb(96, 96, 96);
         private Color _isotopeWarningBottomColor = Color.Firebrick;

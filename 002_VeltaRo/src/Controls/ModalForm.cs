@@ -1,9 +1,9 @@
 /*
  * Dialog base form that can keep itself centred over the form that owns it, horizontally,
  * vertically or both, with an optional offset on each axis. Once it has loaded with an owner, it
- * subscribes to the owner's Resize and LocationChanged events. Every change then ends in
- * RepositionInOwner, which recomputes the location from the owner's bounds: the owner moving or
- * resizing, this form moving or resizing, or a centring property changing. It also adds Close
+ * subscribes to the owner's Resize and LocationChanged events until it closes. Every change then
+ * ends in RepositionInOwner, which recomputes the location from the owner's bounds: the owner moving
+ * or resizing, this form moving or resizing, or a centring property changing. It also adds Close
  * overloads that set DialogResult before closing.
  */
 using System;
@@ -134,6 +134,14 @@ namespace VeltaRo.Controls
             }
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            // A closed dialog stops following its owner, which would otherwise keep it alive.
+            if (Owner != null)
+                HookOwner(false);
+            base.OnFormClosed(e);
+        }
+
         protected override void OnLocationChanged(EventArgs e)
         {
             base.OnLocationChanged(e);
@@ -163,7 +171,7 @@ namespace VeltaRo.Controls
             {
                 Owner.Resize -=
                     new EventHandler(Owner_Resize);
-                Owner.LocationChanged +=
+                Owner.LocationChanged -=
                     new EventHandler(Owner_LocationChanged);
             }
         }

@@ -104,7 +104,7 @@ namespace VeltaRo.Controls
 				// Assigning the current selection again does nothing and raises no event. A change
 				// raises the event even when no button's Tag matches, leaving every button
 				// deselected.
-				if (SelectedItem != value) {
+				if (!Equals(SelectedItem, value)) {
 					SetSelectedButton(value);
 					OnSelectedTargetChanged();
 				}
@@ -148,6 +148,7 @@ namespace VeltaRo.Controls
                 if (_parent != null) {
                     HookParent(true);
                 }
+                RepositionInParent();
             }
         }
 

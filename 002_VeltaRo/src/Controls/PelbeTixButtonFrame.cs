@@ -258,6 +258,7 @@ namespace VeltaRo.Controls
             // lies just within the control's edge and is OuterBorderWidth wide.
             pen.Alignment = PenAlignment.Inset;
             graphics.DrawPath(pen, temp);
+            pen.Dispose();
         }
         #endregion
 

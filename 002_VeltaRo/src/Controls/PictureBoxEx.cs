@@ -2,7 +2,7 @@
  * Keeps a picture box centred in its parent, horizontally, vertically or both, according to two
  * flags that are both off by default. When the control joins a parent it subscribes to that
  * parent's Resize event, and it unsubscribes when it moves to another parent. The position is
- * recomputed on parent resizes, on the control's own moves and size changes, and when either flag
+ * recomputed on joining a parent, on parent resizes, on the control's own moves and size changes, and when either flag
  * changes. Nothing is repositioned at design time.
  */
 using System;
@@ -70,8 +70,8 @@ namespace VeltaRo.Controls
         {
             base.OnParentChanged(e);
             // Comparing with the cached parent stops the Resize handler from being added twice if
-            // this runs again for the same parent. Joining a parent only hooks its Resize event;
-            // the position is recomputed on the next resize, move or flag change.
+            // this runs again for the same parent. Joining a parent hooks its Resize event and
+            // centres the control in it at once.
             if (!ReferenceEquals(_parent, Parent))
             {
                 if (_parent != null)
@@ -83,6 +83,7 @@ namespace VeltaRo.Controls
                 {
                     HookParent(true);
                 }
+                RepositionInParent();
             }
         }
 

@@ -1085,6 +1085,7 @@ namespace VeltaRo.Controls
                 // hook parent if appropriate
                 if (_parent != null)
                     HookParent(true);
+                RepositionInParent();
             }
         }
 
@@ -1318,6 +1319,17 @@ namespace VeltaRo.Controls
         }
 
         private int m_animationSpeed = 4;
+
+        /// <summary>
+        /// Hands this button's DialogResult to its form, which closes a modal form, then raises Click.
+        /// </summary>
+        protected override void OnClick(EventArgs e)
+        {
+            Form form = FindForm();
+            if (form != null)
+                form.DialogResult = DialogResult;
+            base.OnClick(e);
+        }
 
         /// <summary>
         /// Generates a Click event if the button can be selected and is enabled.

@@ -273,6 +273,7 @@ namespace VeltaRo.Controls
                 if (_parent != null) {
                     HookParent(true);
                 }
+                RepositionInParent();
             }
         }
 

@@ -90,19 +90,20 @@ namespace VeltaRo.Controls
                     // The smaller of the two sizes is used so the text fits both width and height.
                     float newSize = w < h ? w : h;
                     // With a step of 4, a size of 39 becomes 36. If the bounds leave room for less
-                    // than one step, the size becomes 0.
-                    newSize = (float)Math.Floor(newSize / _resizeInterval) * _resizeInterval;
+                    // than one step, the size is one step.
+                    newSize = Math.Max(_resizeInterval, (float)Math.Floor(newSize / _resizeInterval) * _resizeInterval);
                     // A new Font is created only when the rounded size changes, so repaints at a
                     // steady size reuse the cached one.
                     if (_autoFitFont == null || _autoFitFont.Size != newSize) {
+                        if (_autoFitFont != null) _autoFitFont.Dispose();
                         _autoFitFont = new Font(font.FontFamily, newSize, font.Style, font.Unit);
                     }
                     font = _autoFitFont;
                 }
 
-                Brush textBrush = new SolidBrush(ForeColor);
-                Brush shadowBrush = new SolidBrush(ShadowColor);
-                this.DrawShadowedText(g, TextAlign, AutoSize, text, font, textBrush, shadowBrush, ShadowOffset, true);
+                using (Brush textBrush = new SolidBrush(ForeColor))
+                using (Brush shadowBrush = new SolidBrush(ShadowColor))
+                    this.DrawShadowedText(g, TextAlign, AutoSize, text, font, textBrush, shadowBrush, ShadowOffset, true);
             }
         }
 
@@ -117,6 +118,7 @@ namespace VeltaRo.Controls
                 if (_parent != null) {
                     HookParent(true);
                 }
+                RepositionInParent();
             }
         }
 

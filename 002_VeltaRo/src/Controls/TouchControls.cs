@@ -27,10 +27,10 @@ namespace VeltaRo.Controls
             if ((destinationType == typeof(string)) && (value is PointF))
             {
                 PointF val = (PointF)value;
-                // Formats with the current thread culture, not the culture argument. In a culture
-                // whose decimal separator is a comma, "1,5, 2" would not split back into two
-                // values.
-                returnVal = string.Format("{0}, {1}", val.X, val.Y);
+                // Formats with the invariant culture, as the text is read back, so in a culture
+                // whose decimal separator is a comma 1.5 is still written "1.5" and "1.5, 2"
+                // splits back into two values.
+                returnVal = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}, {1}", val.X, val.Y);
             }
 
             if (returnVal != null)
@@ -79,8 +79,8 @@ namespace VeltaRo.Controls
                 float newVal1;
                 float newVal2;
 
-                if (splitVals.Length == 2 && float.TryParse(splitVals[0], out newVal1)
-                    && float.TryParse(splitVals[1], out newVal2))
+                if (splitVals.Length == 2 && float.TryParse(splitVals[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out newVal1)
+                    && float.TryParse(splitVals[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out newVal2))
                 {
 
                     returnVal = new PointF(newVal1, newVal2);

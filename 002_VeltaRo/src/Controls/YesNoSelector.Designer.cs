@@ -43,6 +43,7 @@ namespace VeltaRo.Controls
             // 
             this.flowLayoutPanel.AutoSize = true;
             this.flowLayoutPanel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.flowLayoutPanel.ColumnCount = 2;
             this.flowLayoutPanel.Controls.Add(this.pelbeTixButtonFrame1);
             this.flowLayoutPanel.Controls.Add(this.pelbeTixButtonFrame4);
             this.flowLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
