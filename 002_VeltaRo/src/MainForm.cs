@@ -410,6 +410,7 @@ namespace VeltaRo
                     analysis.MapLocation = form.MapLocation;
                     this.historyPane.UpdateHistoryItem(analysis);
                 }
+                form.Dispose();
             }
 
             return editted;
@@ -1124,6 +1125,7 @@ namespace VeltaRo
                 targetForm.ShowDialog(this);
 
                 StartRadBarAlgorithm(targetForm.Target);
+                targetForm.Dispose();
             }
             
             UpdateControls();

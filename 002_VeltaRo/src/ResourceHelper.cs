@@ -44,15 +44,16 @@ namespace VeltaRo
 		}
 
 		/// <summary>
-		/// The resource stream is not disposed here, and a wrong name gives a null stream, which
-		/// makes Deserialize throw.
+		/// A wrong name gives a null stream, which makes Deserialize throw.
 		/// </summary>
 		public static T DeserializeFromEmbeddedResource<T>(string resourceName)
 		{
 			XmlSerializer xs = new XmlSerializer(typeof(T));
-			Stream s = GetEmbeddedResourceStream(resourceName);
-			T o = (T)xs.Deserialize(s);
-			return o;
+			using (Stream s = GetEmbeddedResourceStream(resourceName))
+			{
+				T o = (T)xs.Deserialize(s);
+				return o;
+			}
 		}
 
 		public static string LoadEmbeddedStringResource(string resourceName)
@@ -90,9 +91,8 @@ namespace VeltaRo
 			// Uses the runtime type rather than T, so a derived object is written with its own
 			// element layout.
 			XmlSerializer xs = new XmlSerializer(o.GetType());
-			StreamWriter sw = new StreamWriter(path);
-			xs.Serialize(sw, o);
-			sw.Close();
+			using (StreamWriter sw = new StreamWriter(path))
+				xs.Serialize(sw, o);
 		}
 
 		public static Assembly EntryAssembly

@@ -131,7 +131,8 @@ namespace VeltaRo.Controls
             // Passes a fresh default StringFormat, so the text is laid out from the point with
             // near alignment. Unlike the rectangle overload, this path draws the shadow even when
             // the offset is zero.
-            DrawStringWithShadow(graphics, text, font, brush, location, new StringFormat(), shadowBrush, shadowOffset, showShadow);
+            using (StringFormat stringFormat = new StringFormat())
+                DrawStringWithShadow(graphics, text, font, brush, location, stringFormat, shadowBrush, shadowOffset, showShadow);
         }
 
         /// <summary>
@@ -300,6 +301,7 @@ namespace VeltaRo.Controls
                     // The tiling TextureBrush repeats the image from the surface origin, and
                     // FillPath clips it to the rounded shape.
                     graphics.FillPath(textureBrush, graphicsPath);
+                    textureBrush.Dispose();
                 }
                 else
                 {
@@ -375,6 +377,8 @@ namespace VeltaRo.Controls
                 // Every BorderStyle other than None gets this same solid ring.
                 Brush borderBrush = new SolidBrush(borderColor);
                 graphics.FillPath(borderBrush, borderPath);
+                borderBrush.Dispose();
+                borderPath.Dispose();
             }
 
             // Draw the highlight
@@ -417,6 +421,8 @@ namespace VeltaRo.Controls
                 if (highLightAngle != 0)
                     hlBrush.RotateTransform(highLightAngle);
                 graphics.FillPath(hlBrush, highlightPath);
+                hlBrush.Dispose();
+                highlightPath.Dispose();
             }
 
             // Returns only the outer rounded figure, without the border or highlight bands. Each
@@ -476,6 +482,7 @@ namespace VeltaRo.Controls
                 // and Height, and a zero shadow offset draws no shadow.
                 graphics.DrawStringWithShadow(text, font, brush, rect, stringFormat, shadowBrush, shadowOffset, showShadow);
             }
+            stringFormat.Dispose();
         }
 
         /// <summary>

@@ -695,6 +695,7 @@ namespace VeltaRo.Controls
                 pen.Width = 2;
                 pen.Alignment = PenAlignment.Inset;
                 graphics.DrawPath (pen, path);
+                pen.Dispose ();
             }
             {
                 Pen pen = new Pen (Color.FromArgb (160, 255, 255, 255));
@@ -711,9 +712,12 @@ namespace VeltaRo.Controls
                 // Starting half a degree in and sweeping 179 degrees keeps the highlight arc's
                 // ends inside the band's flat ends.
                 graphics.DrawArc (pen, rectangle, -180 + 0.5f, 179);
+                pen.Dispose ();
             }
 
             graphics.Clip = originalClip;
+            originalClip.Dispose ();
+            path.Dispose ();
         }
 
         private void DrawDialMarkers (Graphics graphics, float dialOuterRadius, double markerValueStart, double markerValueRange, double markerAngleStart, double markerAngleSweep, int markerCount, int majorMarkerOffset, int majorMarkerEvery, float majorMarkerLength, Pen majorMarkerPen, Font majorMarkerFont, Brush majorMarkerTextBrush, string majorMarkerFormat, float minorMarkerLength, Pen minorMarkerPen, Font minorMarkerFont, Brush minorMarkerTextBrush, string minorMarkerFormat)
@@ -906,6 +910,9 @@ namespace VeltaRo.Controls
                 gaugeColors[i] = bitmap.GetPixel (i, 0);
             }
 
+            gradientBrush.Dispose ();
+            graphics.Dispose ();
+            bitmap.Dispose ();
             _colors = gaugeColors;
         }
         #endregion

@@ -442,7 +442,11 @@ namespace VeltaRo.Controls
 					int height = _uploadedImage.Height;
 					g.DrawImage(_uploadedImage, -uploadedWidth / 2, -height / 2);
 				}
+				shadowBrush.Dispose();
+				backBrush.Dispose();
+				stringFormat.Dispose();
 			}
+			radBarImage.Dispose();
 
 			item.Image = image;
 
@@ -474,6 +478,9 @@ namespace VeltaRo.Controls
 					stringFormat.SetAlignment(ContentAlignment.MiddleCenter);
 					var textFont = _csHighlightFont;
 					g.DrawStringWithShadow(_csText, textFont, backBrush, backRect, stringFormat, null, PointF.Empty, false);
+					backBrush.Dispose();
+					highlightBackBrush.Dispose();
+					stringFormat.Dispose();
 				}
 				item.HighlightImage = highlightImage;
 				// The image priority is set to the highlight width, so only items with a caesium

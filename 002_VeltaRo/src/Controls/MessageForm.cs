@@ -64,17 +64,19 @@ namespace VeltaRo.Controls
         {
             // The object initializer sets every property before the form is shown, so the text and
             // icon are in place when the dialog first appears.
-            MessageForm form = new MessageForm
+            using (MessageForm form = new MessageForm
             {
                 MessageText = message,
                 FormTitle = title,
                 IconType = icon,
                 AutoHCentreInOwner = centreInOwner,
                 AutoVCentreInOwner = centreInOwner
-            };
-            // ShowDialog blocks until the form closes and returns the DialogResult it closed with;
-            // OK when the OK button is used.
-            return form.ShowDialog(owner);
+            })
+            {
+                // ShowDialog blocks until the form closes and returns the DialogResult it closed
+                // with; OK when the OK button is used. The form is released once it has closed.
+                return form.ShowDialog(owner);
+            }
         }
         #endregion
         #region constructors

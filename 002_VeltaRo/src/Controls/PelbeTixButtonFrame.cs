@@ -205,6 +205,8 @@ namespace VeltaRo.Controls
                     brush.Blend = backgroundBlend;
 
                     graphics.FillPath(brush, framePath);
+                    brush.Dispose();
+                    framePath.Dispose();
                 }
             }
             // This is the padded content area grown by BorderWidth on every side. A 200×100 client
@@ -239,13 +241,16 @@ namespace VeltaRo.Controls
                 brushBlend.Factors = new[] { 0.0f, 1.0f, 1.0f };
                 borderBrush.Blend = brushBlend;
                 graphics.FillPath(borderBrush, temp);
+                borderBrush.Dispose();
             }
+            temp.Dispose();
             // now draw the background with the border
             temp = ControlExtensions.DrawRoundedBackground(graphics, innerRect, insideCornerRadius,
                                  CornerTopLeft, CornerTopRight, CornerBottomLeft, CornerBottomRight,
                                  BackColor, BackgroundBrush, TopColor, BottomColor, BackgroundImage, 
                                  BackgroundImageLayout, BorderColor, BorderStyle, BorderWidth, HighLightWidth, 
                                  HighLightOpacity, HighLightAngle);
+            temp.Dispose();
             temp = new GraphicsPath();
             float cornerRadius2 = cornerRadius;
             ControlExtensions.AddRoundedRectangle(temp, outlineRect, cornerRadius2,
@@ -259,6 +264,7 @@ namespace VeltaRo.Controls
             pen.Alignment = PenAlignment.Inset;
             graphics.DrawPath(pen, temp);
             pen.Dispose();
+            temp.Dispose();
         }
         #endregion
 

@@ -208,6 +208,14 @@ namespace VeltaRo.Controls
             float width = this.Width;
             float height = this.Height - highLightTextSize.Height;
             _threatBandsRect = new RectangleF(0, 0, width, height);
+            // The shapes of the previous paint are released before they are replaced.
+            if (_threatBandsPath != null)
+            {
+                _threatBandsPath.Dispose();
+                _threatBandsRegion.Dispose();
+                _threatBandsTopPath.Dispose();
+                _threatBandsTopRegion.Dispose();
+            }
             _threatBandsPath = new GraphicsPath();
             float radius = 2f;
             _threatBandsPath.AddRoundedRectangle(_threatBandsRect, radius);
@@ -228,7 +236,8 @@ namespace VeltaRo.Controls
             Region oldClip = graphics.Clip;
             graphics.Clip = _threatBandsRegion;
 
-            graphics.FillRegion(new SolidBrush(this.ThreatBandsBackColor), _threatBandsRegion);
+            using (Brush backBrush = new SolidBrush(this.ThreatBandsBackColor))
+                graphics.FillRegion(backBrush, _threatBandsRegion);
 
             int threatCount = this.ThreatBandCount;
             Dictionary<Color, Brush> colourBrushCache = new Dictionary<Color, Brush>();
@@ -251,19 +260,24 @@ namespace VeltaRo.Controls
                     // no hairline gaps; e.g. 300 px over 128 bands is 2.34 each.
                     graphics.FillRectangle(brush, new RectangleF(new PointF(_threatBandsRect.Left + i * bandWidth, _threatBandsRect.Top), new SizeF(bandWidth + 1, _threatBandsRect.Height)));
                 }
+                foreach (Brush brush in colourBrushCache.Values)
+                    brush.Dispose();
             }
 
             Brush transparentWhiteBrush = new SolidBrush(Color.FromArgb(64, Color.White));
             graphics.FillRegion(transparentWhiteBrush, _threatBandsTopRegion);
+            transparentWhiteBrush.Dispose();
 
             Pen whitePen = new Pen(Color.FromArgb(128, Color.White));
             whitePen.Width = 2;
             graphics.DrawLine(whitePen, _threatBandsTopRect.Left, _threatBandsTopRect.Top, _threatBandsTopRect.Right, _threatBandsTopRect.Top);
+            whitePen.Dispose();
 
             Pen translucentBlackPen = new Pen(Color.FromArgb(64, Color.Black));
             float penWidth = 2f;
             translucentBlackPen.Width = penWidth;
             graphics.DrawLine(translucentBlackPen, _threatBandsRect.Left, _threatBandsRect.Bottom - penWidth, _threatBandsRect.Right, _threatBandsRect.Bottom - penWidth);
+            translucentBlackPen.Dispose();
 
             graphics.Clip = oldClip;
 
@@ -282,6 +296,7 @@ namespace VeltaRo.Controls
                     Pen pen = new Pen(this.HighLightLineColor, this.HighLightLineWidth);
                     pen.DashPattern = this.HighLightLineDashPattern;
                     graphics.DrawRectangle(pen, highLightRect.Left, highLightRect.Top, highLightRect.Width, highLightRect.Height);
+                    pen.Dispose();
                 }
 
                 // Caption is centred under the middle of the highlighted range; e.g. start 64,
@@ -306,7 +321,9 @@ namespace VeltaRo.Controls
                 Brush highLightTextBrush = new SolidBrush(this.ForeColor);
 
                 graphics.DrawString(this.HighLightText, highLightTextFont, highLightTextBrush, highLightTextPosition, highLightTextFormat);
+                highLightTextBrush.Dispose();
             }
+            highLightTextFormat.Dispose();
         }
 
         /// <summary>

@@ -698,6 +698,7 @@ namespace VeltaRo.Controls
                 Graphics g = Graphics.FromHwnd(Handle);
                 g.SmoothingMode = SmoothingMode.AntiAlias;
                 SizeF size = g.MeasureString(Text, Font);
+                g.Dispose();
 
                 // Preferred size is the measured text plus padding, rounded up so text is never
                 // clipped by a truncating cast.
@@ -822,6 +823,12 @@ namespace VeltaRo.Controls
             }
             // The path is rebuilt on every paint and kept for hit testing in the mouse handlers,
             // so mouse tests before the first paint see a null region and never register a press.
+            // The previous paint's path and region are released first.
+            if (_buttonPath != null)
+            {
+                _buttonPath.Dispose();
+                _buttonRegion.Dispose();
+            }
             _buttonPath = ControlExtensions.DrawRoundedBackground(this, g, CornerRadius,
                 CornerTopLeft, CornerTopRight, CornerBottomLeft, CornerBottomRight,
                 BackColor, BackgroundBrush, topColor, bottomColor,
@@ -840,10 +847,8 @@ namespace VeltaRo.Controls
                 // ms per tick this is about 200 ms; the paint that sees step 4 ends the animation
                 // and draws no flare.
                 int maxSteps = 4;
-                // The animation is stopped from the paint that follows the fourth tick, not from
-                // the timer. If the control is never repainted the timer keeps running and
-                // _timerSteps keeps rising, so this test uses equality only because each tick
-                // invalidates.
+                // The animation is stopped from the paint that follows the fourth tick, or from the
+                // fifth tick if no paint came between.
                 if (_timerSteps == maxSteps)
                 {
                     StopButtonAnimation();
@@ -870,6 +875,7 @@ namespace VeltaRo.Controls
                     PathGradientBrush brush2 = new PathGradientBrush(_buttonPath);
                     brush2.InterpolationColors = blend;
                     g.FillPath(brush2, _buttonPath);
+                    brush2.Dispose();
                 }
             }
 
@@ -947,6 +953,9 @@ namespace VeltaRo.Controls
 
             // restore previous graphics state
             g.Restore(state);
+            shadowBrush.Dispose();
+            textBrush.Dispose();
+            sf.Dispose();
         }
 
         #endregion
@@ -1196,6 +1205,10 @@ namespace VeltaRo.Controls
         private void _timer_Tick(object sender, EventArgs e)
         {
             _timerSteps++;
+            // A paint ends the animation at its fourth step; one that no paint has ended by the
+            // step after, as on a form that closed on the click, ends here.
+            if (_timerSteps > 4)
+                StopButtonAnimation();
             Invalidate();
         }
 

@@ -290,7 +290,8 @@ namespace VeltaRo.Controls
                 // transparent colour draws nothing, so the parent shows through.
                 if (backStart != Color.Transparent)
                 {
-                    graphics.FillRectangle(new SolidBrush(backStart), bounds);
+                    using (Brush brush = new SolidBrush(backStart))
+                        graphics.FillRectangle(brush, bounds);
                 }
             }
             else
