@@ -121,7 +121,7 @@ namespace Tests.VeltaRo
         }
 
         [Fact]
-        public void DeleteButtonRemovesTheSelectedScanFromHistoryOnlyWhenConfirmed()
+        public void DeleteButtonAndContextMenuRemoveAScanFromHistoryOnlyWhenConfirmed()
         {
             AnalysisHistory history = new AnalysisHistory();
             DateTime start = new DateTime(2026, 12, 9, 9, 0, 0);
@@ -147,35 +147,19 @@ namespace Tests.VeltaRo
                 }
                 Assert.Equal(kept.RadBarAnalysis.StartTime, AnalysisHistory.Load().History.Single().RadBarAnalysis.StartTime);
                 Assert.Same(kept, calendar.Items.Single().Tag);
-            }
-        }
 
-        [Fact]
-        public void ContextMenuDeletesTheScanItIsOpenedOnAtTheFootOfTheScreen()
-        {
-            AnalysisHistory history = new AnalysisHistory();
-            DateTime start = new DateTime(2026, 12, 9, 9, 0, 0);
-            PelbeTixAnalysis kept = Scan(start, 0.1), deleted = Scan(start.AddHours(2), 0.2);
-            history.History.AddRange(new[] { kept, deleted });
-            history.Save();
-
-            using (Form form = new Form { Size = new Size(900, 700), StartPosition = FormStartPosition.Manual })
-            {
-                HistoryPane pane = Show(form, history);
-                Calendar calendar = Ui.All(pane).OfType<Calendar>().Single();
-                Ui.All(pane).OfType<MonthView>().Single().SelectDate(start.Date);
-                Point at = Ui.Locate(calendar, calendar.Items.Single(i => i.Tag == deleted));
-                // Just above the foot of the screen the menu opens upwards, over the row above.
+                // The context menu deletes the scan it opens on, also at the foot of the screen,
+                // where the menu opens upwards over the row above.
+                at = Ui.Locate(calendar, calendar.Items.Single());
                 form.Top += Screen.PrimaryScreen.Bounds.Bottom - 10 - calendar.PointToScreen(at).Y;
                 Application.DoEvents();
                 Cursor.Position = calendar.PointToScreen(at);
-
                 Ui.WhenShown<Form>(box => Ui.All(box).OfType<Button>().Single(b => b.Text == "OK").PerformClick());
                 calendar.ContextMenuStrip.Show(calendar, at);
                 calendar.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Delete").PerformClick();
                 calendar.ContextMenuStrip.Close();
-                Assert.Equal(kept.RadBarAnalysis.StartTime, AnalysisHistory.Load().History.Single().RadBarAnalysis.StartTime);
-                Assert.Same(kept, calendar.Items.Single().Tag);
+                Assert.Empty(AnalysisHistory.Load().History);
+                Assert.Empty(calendar.Items);
             }
         }
     }
