@@ -100,7 +100,6 @@ namespace VeltaRo
             this.buttonOK.TabIndex = 6;
             this.buttonOK.Text = "OK";
             this.buttonOK.TopColor = System.Drawing.Color.FromArgb(((int)(((byte)(59)))), ((int)(((byte)(194)))), ((int)(((byte)(249)))));
-            this.buttonOK.Click += new System.EventHandler(this.button_Click);
             // 
             // buttonCancel
             // 
@@ -116,7 +115,6 @@ namespace VeltaRo
             this.buttonCancel.TabIndex = 7;
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.TopColor = System.Drawing.Color.FromArgb(((int)(((byte)(140)))), ((int)(((byte)(140)))), ((int)(((byte)(140)))));
-            this.buttonCancel.Click += new System.EventHandler(this.button_Click);
             // 
             // PelbeTixAnalysisForm
             // 

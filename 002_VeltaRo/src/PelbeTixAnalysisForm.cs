@@ -1,5 +1,3 @@
-using System;
-using System.Windows.Forms;
 using VeltaRo.Controls;
 
 namespace VeltaRo
@@ -44,11 +42,6 @@ namespace VeltaRo
         public GeoLocation MapLocation
         {
             get { return mapLocater.IsLocationSelected ? mapLocater.MapLocation : GeoLocation.Empty; }
-        }
-
-        private void button_Click(object sender, EventArgs e)
-        {
-            Close((IButtonControl)sender);
         }
     }
 }

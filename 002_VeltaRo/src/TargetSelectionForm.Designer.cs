@@ -52,7 +52,6 @@ namespace VeltaRo
             this.buttonOK.TabIndex = 2;
             this.buttonOK.Text = "OK";
             this.buttonOK.TopColor = System.Drawing.Color.FromArgb(((int)(((byte)(59)))), ((int)(((byte)(194)))), ((int)(((byte)(249)))));
-            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
             // 
             // TargetSelectionForm
             // 

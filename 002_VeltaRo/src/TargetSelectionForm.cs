@@ -1,5 +1,3 @@
-using System;
-using System.Windows.Forms;
 using VeltaRo.Controls;
 
 namespace VeltaRo
@@ -21,11 +19,6 @@ namespace VeltaRo
         {
             get { return targetTypeSelector.SelectedTarget; }
             set { targetTypeSelector.SelectedTarget = value; }
-        }
-
-        private void buttonOK_Click(object sender, EventArgs e)
-        {
-            Close((IButtonControl)sender);
         }
     }
 }
