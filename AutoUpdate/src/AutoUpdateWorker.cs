@@ -161,7 +161,7 @@ namespace AutoUpdate
 
                         bytesTotal += bytesRead;
 
-                        ReportProgress((int)((float)bytesTotal / (float)totalBytes * 100.0f));
+                        ReportProgress((int)((float)bytesTotal / totalBytes * 100.0f));
                     }
 
                     fs.Close();
@@ -213,10 +213,10 @@ namespace AutoUpdate
 
             using (FileStream fs = File.OpenRead(fileName))
             {
-                while ((fs.Position + 4096) < UpdateDetails.CrcSize)
+                while ((fs.Position + buffer.Length) < UpdateDetails.CrcSize)
                 {
                     fs.Read(buffer, 0, buffer.Length);
-                    crc.TransformBlock(buffer, 0, 4096, buffer, 0);
+                    crc.TransformBlock(buffer, 0, buffer.Length, buffer, 0);
                 }
 
                 int left = UpdateDetails.CrcSize - (int)fs.Position;
