@@ -56,7 +56,7 @@ namespace VeltaRo
         private CultureInfo _importExportCulture;
         private CultureInfo _resourceCulture;
         private bool _storeRadBarAlgorithmParamsInAppSettings;
-        Stopwatch CeasiumOnStopwatch = new Stopwatch();
+        private Stopwatch _caesiumOnStopwatch = new Stopwatch();
         private bool _forceCaesiumWarning;
 
         public AnalysisManager(AppSettings appSettings, AnalysisHistory analysisHistory)
@@ -384,11 +384,10 @@ namespace VeltaRo
                     else
                         spectrumData = RadBarAlgorithm.Fluence;
                     EnergyLineAnalysis elis = DetectPeak(spectrum, spectrumData);
-                    AnalysisState state = elis.State;
                     _caesiumNetFluence = elis.NetCount;
                     _caesiumPeakDetected = elis.PeakDetected;
                     // _caesiumWarning follows the peak during a run, so each time the warning comes
-                    // on CeasiumOnCount is incremented and, with AutoRestart, a CsOn file numbered
+                    // on CaesiumOnCount is incremented and, with AutoRestart, a CsOn file numbered
                     // by that count is written. The run's final warning is set when it completes.
                     if (_caesiumPeakDetected && _caesiumNetFluence >= _caesiumWarningNetFluence && RadBarAlgorithm.AnalysisValid)
                     {
@@ -397,21 +396,21 @@ namespace VeltaRo
                             if (AutoRestart)
                             {
                                 RadBarAlgorithm.GenerateResult();
-                                PelbeTixAnalysis analysis1 = GetResult();
+                                PelbeTixAnalysis csOnAnalysis = GetResult();
                                 // The CsOn index distinguishes several warning exports that share
                                 // the same start minute.
-                                string filename1 = string.Format("{0}\\CsOn{6} {1}-{2}-{3} {4}-{5}.csv", ExportDirectory, analysis1.RadBarAnalysis.StartTime.Year, analysis1.RadBarAnalysis.StartTime.Month.ToString("D2"), analysis1.RadBarAnalysis.StartTime.Day.ToString("D2"), analysis1.RadBarAnalysis.StartTime.Hour.ToString("D2"), analysis1.RadBarAnalysis.StartTime.Minute.ToString("D2"), CeasiumOnCount);
-                                ExportAsCsv(analysis1, filename1);
+                                string csOnFilename = string.Format("{0}\\CsOn{6} {1}-{2}-{3} {4}-{5}.csv", ExportDirectory, csOnAnalysis.RadBarAnalysis.StartTime.Year, csOnAnalysis.RadBarAnalysis.StartTime.Month.ToString("D2"), csOnAnalysis.RadBarAnalysis.StartTime.Day.ToString("D2"), csOnAnalysis.RadBarAnalysis.StartTime.Hour.ToString("D2"), csOnAnalysis.RadBarAnalysis.StartTime.Minute.ToString("D2"), CaesiumOnCount);
+                                ExportAsCsv(csOnAnalysis, csOnFilename);
                             }
-                            CeasiumOnStopwatch.Start();
-                            CeasiumOnCount++;
+                            _caesiumOnStopwatch.Start();
+                            CaesiumOnCount++;
                             _caesiumWarning = true;
                         }
 
                     }
                     else
                     {
-                        CeasiumOnStopwatch.Stop();
+                        _caesiumOnStopwatch.Stop();
                         _caesiumWarning = false;
                     }
                     if (SaveAnalysis && RadBarAlgorithm.AnalysisValid)
@@ -440,7 +439,7 @@ namespace VeltaRo
                         // The final warning depends only on the last peak result, not on whether
                         // the warning fired during the run.
                         _caesiumWarning = _caesiumPeakDetected && _caesiumNetFluence >= _caesiumWarningNetFluence;
-                        CeasiumOnStopwatch.Stop();
+                        _caesiumOnStopwatch.Stop();
                         // A forced warning is one-shot: it is cleared here, so it affects only
                         // this completed run.
                         if (ForceCaesiumWarning)
@@ -567,8 +566,8 @@ namespace VeltaRo
                         // Enabling starts a fresh run. Counters, warning state and the detector
                         // spectrum are all cleared first, so a Detector must be set before
                         // enabling.
-                        CeasiumOnStopwatch.Reset();
-                        CeasiumOnCount = 0;
+                        _caesiumOnStopwatch.Reset();
+                        CaesiumOnCount = 0;
                         InterimAnalysisCount = 0;
                         Detector.ClearSpectrum();
                         _caesiumWarning = false;
@@ -579,7 +578,7 @@ namespace VeltaRo
                     }
                     else
                     {
-                        CeasiumOnStopwatch.Stop();
+                        _caesiumOnStopwatch.Stop();
                     }
 
                     OnRadBarAlgorithmEnabledChanged();
@@ -656,8 +655,8 @@ namespace VeltaRo
                     WriteCaptionedCsvValueLine(sw, "Cs-137 warning", analysis.Cs137Warning);
                     // Written from this manager's current stopwatch and count, not from the
                     // analysis object being exported.
-                    WriteCaptionedCsvValueLine(sw, "Cs-137 On Time", (int)CeasiumOnStopwatch.Elapsed.TotalSeconds);
-                    WriteCaptionedCsvValueLine(sw, "Cs-137 On Count", CeasiumOnCount);
+                    WriteCaptionedCsvValueLine(sw, "Cs-137 On Time", (int)_caesiumOnStopwatch.Elapsed.TotalSeconds);
+                    WriteCaptionedCsvValueLine(sw, "Cs-137 On Count", CaesiumOnCount);
                     WriteCaptionedCsvValuesLine<long>(sw, "Events counts", analysis.RadBarAnalysis.Counts);
                     WriteCaptionedCsvValuesLine<double>(sw, "Fluence", analysis.RadBarAnalysis.Fluence);
                     WriteCaptionedCsvValuesLine<double>(sw, "Dose rates", analysis.RadBarAnalysis.DoseRates);
@@ -905,7 +904,7 @@ namespace VeltaRo
             }
         }
 
-        public int CeasiumOnCount { get; set; }
+        public int CaesiumOnCount { get; set; }
 
         public int InterimAnalysisCount { get; set; }
 
@@ -925,7 +924,7 @@ namespace VeltaRo
         private void OnRadBarAnalysisCompleted(object sender, EventArgs e)
         {
             // Disabling first raises the enabled-changed event. The export must come before
-            // re-enabling, because enabling resets CeasiumOnCount and the stopwatch that the CSV
+            // re-enabling, because enabling resets CaesiumOnCount and the stopwatch that the CSV
             // reports.
             RadBarAlgorithmEnabled = false;
             // Without an export directory, the run simply ends and is not restarted.
