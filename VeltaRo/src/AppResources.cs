@@ -131,8 +131,8 @@ namespace VeltaRo
 
         public List<HIDDetectorType> GetDetectorTypes()
         {
-            List<HIDDetectorType> categories = ResourceHelper.DeserializeFromEmbeddedResource<List<HIDDetectorType>>(string.Format(@"{0}.Resources.DetectorTypes.xml", typeof(AppResources).Namespace));
-            return categories;
+            List<HIDDetectorType> detectorTypes = ResourceHelper.DeserializeFromEmbeddedResource<List<HIDDetectorType>>(string.Format(@"{0}.Resources.DetectorTypes.xml", typeof(AppResources).Namespace));
+            return detectorTypes;
         }
 
 

@@ -47,7 +47,7 @@ namespace VeltaRo
         private List<NamedPort> _ports = new List<NamedPort>();
         private int _lastUsedPortNumber;
 
-        private RadBarAlgorithmParams _radBarAlgorithParams = new RadBarAlgorithmParams();
+        private RadBarAlgorithmParams _radBarAlgorithmParams = new RadBarAlgorithmParams();
 
         #endregion
 
@@ -85,8 +85,8 @@ namespace VeltaRo
 
         public RadBarAlgorithmParams RadBarAlgorithmParams
         {
-            get { return _radBarAlgorithParams; }
-            set { _radBarAlgorithParams = value; }
+            get { return _radBarAlgorithmParams; }
+            set { _radBarAlgorithmParams = value; }
         }
 
         public bool AutoScaleActiveSpectrumOnly { get; set; }

@@ -46,18 +46,18 @@ namespace VeltaRo
         #region Device Info
 
         private HIDDevice.HID_DEVICE_TYPE[] _targetUSBDeviceTypes;
-        private HIDDeviceTypeDefinition[] targetUSBDevices;
+        private HIDDeviceTypeDefinition[] _targetUSBDevices;
 
         #endregion Device Info
 
-        #region Detactor Management
+        #region Detector Management
 
         private List<HIDDeviceInformation> _attachedDeviceInfo = new List<HIDDeviceInformation>();
         private List<Detector> _detectors = new List<Detector>();
         private Dictionary<HIDDeviceInformation, Detector> _deviceDetectors = new Dictionary<HIDDeviceInformation, Detector>();
         private EnergyCalibration _detectorCalibration = new EnergyCalibration();
 
-        #endregion Detactor Management
+        #endregion Detector Management
 
         #region Acquisition State
 
@@ -430,7 +430,7 @@ namespace VeltaRo
                 // changes on existing devices are kept.
                 if (didNotFind)
                 {
-                    foreach (HIDDeviceTypeDefinition deviceDef in targetUSBDevices)
+                    foreach (HIDDeviceTypeDefinition deviceDef in _targetUSBDevices)
                     {
                         if (deviceInfo.Detector.DetectorType.DeviceType.Equals(deviceDef.deviceType))
                         {
@@ -696,7 +696,7 @@ namespace VeltaRo
 
         private void InitializeTargetDeviceDefinitions()
         {
-            targetUSBDevices = new HIDDeviceTypeDefinition[]
+            _targetUSBDevices = new HIDDeviceTypeDefinition[]
             {
                 new HIDDeviceTypeDefinition(
                     new HIDDevice.HID_DEVICE_TYPE(0x04D8, 0x0000, "GR1"),      // deviceType
@@ -760,25 +760,25 @@ namespace VeltaRo
                     60),    // updateRate
             };
 
-            _targetUSBDeviceTypes = new HIDDevice.HID_DEVICE_TYPE[targetUSBDevices.Length];
+            _targetUSBDeviceTypes = new HIDDevice.HID_DEVICE_TYPE[_targetUSBDevices.Length];
 
-            for (int i = 0; i < targetUSBDevices.Length; i++)
+            for (int i = 0; i < _targetUSBDevices.Length; i++)
             {
-                _targetUSBDeviceTypes[i] = targetUSBDevices[i].deviceType;
+                _targetUSBDeviceTypes[i] = _targetUSBDevices[i].deviceType;
 
-                // Deliberately indexed by position in targetUSBDevices: index 3 is K102 and 5 is
+                // Deliberately indexed by position in _targetUSBDevices: index 3 is K102 and 5 is
                 // LCS, so reordering the array changes which initializer each type gets.
-                targetUSBDevices[i].setupMenuItems.Clear();
+                _targetUSBDevices[i].setupMenuItems.Clear();
 
-                targetUSBDevices[i].deviceTypeInitialize = new HIDDeviceTypeDefinition.HIDDeviceTypeInitialize(InitializeDefault);
+                _targetUSBDevices[i].deviceTypeInitialize = new HIDDeviceTypeDefinition.HIDDeviceTypeInitialize(InitializeDefault);
 
                 switch (i)
                 {
                     case 3: // K102
-                        targetUSBDevices[i].deviceTypeInitialize = new HIDDeviceTypeDefinition.HIDDeviceTypeInitialize(InitializePMA1);
+                        _targetUSBDevices[i].deviceTypeInitialize = new HIDDeviceTypeDefinition.HIDDeviceTypeInitialize(InitializePMA1);
                         break;
                     case 5: // LCS
-                        targetUSBDevices[i].deviceTypeInitialize = new HIDDeviceTypeDefinition.HIDDeviceTypeInitialize(InitializeLCS);
+                        _targetUSBDevices[i].deviceTypeInitialize = new HIDDeviceTypeDefinition.HIDDeviceTypeInitialize(InitializeLCS);
                         break;
                     default:
                         break;
@@ -829,8 +829,7 @@ namespace VeltaRo
             int result = 0;
 
             // Three-byte report: report number, then the value big-endian, high byte first.
-            int i = 3;
-            byte[] array = new byte[i];
+            byte[] array = new byte[3];
             array[0] = HIDREPORTNUMBER_SETLLD;
             array[2] = (byte)(lld & 0xFF);
             array[1] = (byte)(lld >> 8 & 0xFF);
