@@ -7,35 +7,7 @@ namespace VeltaRo.Controls
 {
 	public partial class MultiWaySelector : UserControl
 	{
-        /// <summary>
-        /// Single backing delegate for SelectedTargetChanged. Add and remove use a compare-exchange
-        /// loop so concurrent subscribers do not overwrite each other's changes.
-        /// </summary>
-        private EventHandler SelectedTargetChanged_Event;
-
-        public event EventHandler SelectedTargetChanged {
-            add {
-                EventHandler handler = SelectedTargetChanged_Event;
-                EventHandler handler2;
-                do {
-                    handler2 = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(handler2, value);
-                    // If another thread swapped the delegate in between, the returned value
-                    // differs from the one combined against, and the loop retries with the newer
-                    // list.
-                    handler = System.Threading.Interlocked.CompareExchange(ref SelectedTargetChanged_Event, value2, handler2);
-                } while (handler != handler2);
-            }
-            remove {
-                EventHandler handler = SelectedTargetChanged_Event;
-                EventHandler handler2;
-                do {
-                    handler2 = handler;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(handler2, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref SelectedTargetChanged_Event, value2, handler2);
-                } while (handler != handler2);
-            }
-        }
+        public event EventHandler SelectedTargetChanged;
 
 		private float _sizeScale = 1.0f;
         private SizeF _buttonSize = new SizeF(138.0f, 44.0f);
@@ -332,8 +304,8 @@ namespace VeltaRo.Controls
 		private void OnSelectedTargetChanged() {
 			// Raised on the caller's thread; the null check covers the case where nothing has
 			// subscribed.
-			if (SelectedTargetChanged_Event != null) {
-				SelectedTargetChanged_Event(this, EventArgs.Empty);
+			if (SelectedTargetChanged != null) {
+				SelectedTargetChanged(this, EventArgs.Empty);
 			}
 		}
 
