@@ -269,7 +269,6 @@ namespace VeltaRo
                 pgb.CenterColor = c2;
                 pgb.CenterPoint = new PointF(resolution / 2f, 0);
                 pgb.WrapMode = WrapMode.Tile;
-                pgb.WrapMode = WrapMode.Tile;
 
                 g.FillRectangle(pgb, rect);
                 // Without the sigma bell, each pixel of the first Resolution pixels gives one

@@ -430,9 +430,9 @@ namespace VeltaRo
 
             // The edit form colours the bar from the stored analysis. This setting chooses whether
             // the colours are drawn as though the result had no error.
-            var caesiumWarningColours = AppSettings.AnalysisCompleteImpliesZeroError;
+            var zeroErrors = AppSettings.AnalysisCompleteImpliesZeroError;
 
-            Color[] colors = ColorManager.GenerateRadBarColors(analysis, caesiumWarningColours);
+            Color[] colors = ColorManager.GenerateRadBarColors(analysis, zeroErrors);
 
             // graphically show each dose rate (directly set threat bands)
             for (int i = 0; i < radBar.ThreatBandCount; i++)
@@ -872,11 +872,11 @@ namespace VeltaRo
             // Colours are generated for a finished analysis even when its errors are not valid.
             // Otherwise they are generated only while the errors are valid, and the bar stays
             // transparent.
-            var badbar = analysisComplete
+            var colourBands = analysisComplete
                              ? true
                              : errorsValid;
 
-            if (badbar)
+            if (colourBands)
             {
                 colors =
                     ColorManager.GenerateRadBarColors(doseRates, errors, AnalysisManager.RadBarAlgorithm.DoseRate, AnalysisManager.RadBarAlgorithm.HighestDoseRate, _radBar.ThreatBandCount, zeroError);
@@ -885,9 +885,9 @@ namespace VeltaRo
             // graphically show each dose rate (directly set threat bands)
             for (int i = 0; i < _radBar.ThreatBandCount; i++)
             {
-                // When no colours are generated, colors is null. It is read only when badbar is
+                // When no colours are generated, colors is null. It is read only when colourBands is
                 // true, so every band is then cleared to transparent instead.
-                _radBar.SetThreatBand(i, badbar ? colors[i] : Color.Transparent);
+                _radBar.SetThreatBand(i, colourBands ? colors[i] : Color.Transparent);
             }
         }
         #endregion

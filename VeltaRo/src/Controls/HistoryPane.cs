@@ -456,11 +456,11 @@ namespace VeltaRo.Controls
 
 			// color
 			var color = this.ColorManager.GetThreatColor(totalDoseRate, totalDoseRate, totalDoseRate, 0);
-			var index2 = this.ColorManager.GetThreatColorIndex(totalDoseRate, totalDoseRate, totalDoseRate);
+			var colorIndex = this.ColorManager.GetThreatColorIndex(totalDoseRate, totalDoseRate, totalDoseRate);
 			item.HighlightColor = color;
 			// The threat color index sets the item's color priority, tying its ranking to the same
 			// dose rate that picks its color.
-			item.ColorPriority = index2;
+			item.ColorPriority = colorIndex;
 
 			// Cs highlight
 			if (cs137Warning)
