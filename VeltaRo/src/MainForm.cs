@@ -45,6 +45,7 @@ namespace VeltaRo
         private bool _shieldOn;
         private AutoUpdate.AutoUpdateManager m_autoUpdateMgr;
         private AutoUpdateStatus m_autoUpdateStatus;
+        private AutoUpdate.UpdateDesc m_offeredUpdate;
 
         
         public MainForm()
@@ -1273,8 +1274,9 @@ namespace VeltaRo
             if (ui.ShowDialog(this) == DialogResult.Yes)
             {
                 m_autoUpdateStatus = AutoUpdateStatus.DownloadingUpdate;
-                // The download always uses the last entry in the manager's update list.
-                m_autoUpdateMgr.DownloadUpdate(m_autoUpdateMgr.Updates[m_autoUpdateMgr.Updates.Count - 1]);
+                // The download fetches the update the dialog offered, which Retry fetches again.
+                m_offeredUpdate = latestVersion;
+                m_autoUpdateMgr.DownloadUpdate(m_offeredUpdate);
             }
             else
             {
@@ -1325,17 +1327,17 @@ namespace VeltaRo
 
 
                 case AutoUpdate.UpdateErrorCode.DataCorrupt:
-                    // Retry downloads the same update again. The status stays DownloadingUpdate,
+                    // Retry downloads the offered update again. The status stays DownloadingUpdate,
                     // so the progress bar is kept.
                     if (MessageBox.Show("Update Failed - File corrupt", "Update Failed", MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning) == DialogResult.Retry)
-                        m_autoUpdateMgr.DownloadUpdate(m_autoUpdateMgr.Updates[m_autoUpdateMgr.Updates.Count - 1]);
+                        m_autoUpdateMgr.DownloadUpdate(m_offeredUpdate);
                     else
                         m_autoUpdateStatus = AutoUpdateStatus.Idle;
                     break;
 
                 case AutoUpdate.UpdateErrorCode.Unknown:
                     if (MessageBox.Show("Update Failed - Unknown Error", "Update Failed", MessageBoxButtons.RetryCancel, MessageBoxIcon.Warning) == DialogResult.Retry)
-                        m_autoUpdateMgr.DownloadUpdate(m_autoUpdateMgr.Updates[m_autoUpdateMgr.Updates.Count - 1]);
+                        m_autoUpdateMgr.DownloadUpdate(m_offeredUpdate);
                     else
                         m_autoUpdateStatus = AutoUpdateStatus.Idle;
                     break;

@@ -6,6 +6,8 @@ using AutoUpdate;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Windows.Forms;
 using Tests.VeltaRo;
+using VeltaRo;
+using VeltaRo.Controls;
 using Xunit;
 
 namespace Tests.AutoUpdate
@@ -35,10 +37,10 @@ namespace Tests.AutoUpdate
             Directory.Delete(m_dir, true);
         }
 
-        private void Publish(string updates)
+        private void Publish(string updates, string app = null)
         {
             m_server.Files["AutoUpdate.xml"] = Encoding.UTF8.GetBytes(
-                "<Document><Applications><Application ApplicationName=\"" + m_app + "\"><Updates>" +
+                "<Document><Applications><Application ApplicationName=\"" + (app ?? m_app) + "\"><Updates>" +
                 updates + "</Updates></Application></Applications></Document>");
         }
 
@@ -172,6 +174,51 @@ namespace Tests.AutoUpdate
             Assert.Equal(UpdateErrorCode.DataCorrupt, Download(Update("1.1.0.0", 1, zip), out path));
             Assert.False(File.Exists(path));
             Assert.False(m_mgr.CheckForLocalUpdateFile());
+        }
+
+        [Fact]
+        public void ProgramDownloadsTheUpdateItOffersNotANewerOneNeedingANewLicence()
+        {
+            // The program checks at start with licence level 0; the newer version needs licence 1.
+            int major = new VersionNumber(Application.ProductVersion).Major;
+            string offered = (major + 1) + ".0.0.0", newer = (major + 2) + ".0.0.0";
+            byte[] offeredZip = Encoding.UTF8.GetBytes(offered), newerZip = Encoding.UTF8.GetBytes(newer);
+            m_server.Files["PelbeTixWindows/" + (major + 1) + "_0_0_0.zip"] = offeredZip;
+            m_server.Files["PelbeTixWindows/" + (major + 2) + "_0_0_0.zip"] = newerZip;
+            Publish(Update(offered, 0, offeredZip) + Update(newer, 1, newerZip), "PelbeTixWindows");
+            string dir = Path.Combine(Path.GetDirectoryName(m_dir), "PelbeTixWindows");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "UpdateSettings.xml"), "<Settings><UpdateUrl>" + m_server.Url + "</UpdateUrl></Settings>");
+            try
+            {
+                string shown = null;
+                using (MainForm form = new MainForm())
+                {
+                    Ui.WhenShown<UpdateDetailsDialog>(dialog =>
+                    {
+                        shown = Ui.Find<Label>(dialog, "newVersionLabel").Text;
+                        // "Update Ready": not now, so the downloaded zip stays.
+                        Ui.WhenShown<Form>(ready => ready.DialogResult = DialogResult.No);
+                        Ui.Find<Button>(dialog, "updateButton").PerformClick();
+                    });
+                    // The program is closed once back from "Update Ready": closed within that
+                    // dialog's loop, it would end only that loop.
+                    RoundedButton updateTab = Ui.Find<RoundedButton>(form, "tabButtonAutoUpdate");
+                    EventHandler close = null;
+                    close = (s, e) => { if (updateTab.Text == "Update Ready To Install") { Application.Idle -= close; form.Close(); } };
+                    Application.Idle += close;
+                    // Run as Program.Main runs it (Mono raises no Idle in a dialog opened within
+                    // DoEvents); should nothing be offered, the program is closed after a while.
+                    using (new System.Threading.Timer(s => form.BeginInvoke((Action)form.Close), null, 20000, Timeout.Infinite))
+                        Application.Run(form);
+                }
+                Assert.Equal(offered, shown);
+                Assert.Equal(offeredZip, File.ReadAllBytes(Path.Combine(dir, "update.zip")));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
     }
 }
